@@ -1,0 +1,5 @@
+using UnityEngine;
+
+[AddComponentMenu ("Lurk/Battle Area")]
+public class BattleArea : MonoBehaviour {
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[AddComponentMenu ("Lurk/Damage Zone")]
+public class DamageZone : MonoBehaviour
+{
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+/// <summary>
+/// Declares no fields or callbacks of its own.
+/// </summary>
+public class RagdollHitWallSound : MonoBehaviour
+{
+	public RagdollHitWallSound()
+	{
+	}
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SpawnableItem
+{
+	public PoolingHandler.GONAME goToSpawn;
+
+	public int amountToSpawn = 1;
+}
+public class RandomSpawner : MonoBehaviour
+{
+	public LayerMask layerMask;
+
+	public SpawnableItem[] spawnableItems;
+
+	public float distanceToCheck = 500f;
+
+	public void DoSpawn()
+	{
+		SpawnableItem[] array = spawnableItems;
+		foreach (SpawnableItem spawnableItem in array)
+		{
+			for (int j = 0; j < spawnableItem.amountToSpawn; j++)
+			{
+				// An exhausted pool yields null, and that item is skipped, not retried.
+				GameObject element = GM.GetPoolingHandler().GetPooledList(spawnableItem.goToSpawn).GetElement();
+				if ((bool)element)
+				{
+					Vector3 spawnPosition = GetSpawnPosition();
+					element.transform.position = spawnPosition;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Picks a random point over the footprint of the BoxCollider on this object, which must be
+	/// present.
+	/// </summary>
+	public Vector3 GetSpawnPosition()
+	{
+		BoxCollider component = GetComponent<BoxCollider>();
+		// Corners are transformed separately, so under rotation x may exceed x2. Random.Range
+		// accepts the bounds in either order.
+		float x = base.transform.TransformPoint(component.center - component.size * 0.5f).x;
+		float x2 = base.transform.TransformPoint(component.center + component.size * 0.5f).x;
+		float z = base.transform.TransformPoint(component.center - component.size * 0.5f).z;
+		float z2 = base.transform.TransformPoint(component.center + component.size * 0.5f).z;
+		// Height is always world y = 1, whatever the box's own height.
+		return new Vector3(Random.Range(x, x2), 1f, Random.Range(z, z2));
+	}
+}
