@@ -36,9 +36,7 @@ public class DisplayMessageToUser : MonoBehaviour {
 
     //wait 'displayTime' before hiding the lblMessageToUser
     IEnumerator ShowTheMessage(float displayTime) {
-        // The label stays 10 seconds longer than asked; for example, a displayTime of 10 hides it
-        // after 20 seconds.
-        yield return new WaitForSeconds(displayTime + 10f);
+        yield return new WaitForSeconds(displayTime);
         GM.GetLblMessageToUser().enabled = false;
     }//<<<<<<<END ShowTheMessage
 

@@ -216,12 +216,8 @@ public class GM : Singleton<GM> {
         return Instance.coinPickupMultiplier;
     }
 
-    /// <summary>
-    /// This multiplies rather than assigns, so calls compound. From 1.1, Set(2) gives 2.2, and a
-    /// second Set(2) gives 4.4.
-    /// </summary>
     public static void SetCoinPickupMultiplier(float amount) {
-        Instance.coinPickupMultiplier *= amount;
+        Instance.coinPickupMultiplier = amount;
     }
 
     //returns true if player is dead

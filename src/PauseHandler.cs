@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Utils;
+using static Utils;
 
 /// <summary>
 /// Pauses by setting the time scale to zero and by disabling every enabled Animation and pausing

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Utils;
+using static Utils;
 
 /// <summary>
 /// Survives scene loads so its flag is shared between levels.

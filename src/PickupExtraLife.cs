@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Utils;
+using static Utils;
 
 /// <summary>
 /// Grants one extra life when an object tagged "Player" enters the trigger.
@@ -20,7 +20,7 @@ public class PickupExtraLife : MonoBehaviour
 	}
 
 	private void CollectExtraLife() {
-		Utils.Utils.AddExtraLifeSingle();
+		Utils.AddExtraLifeSingle();
 		// The pickup returns to the EXTRALIFE pool instead of being destroyed, so it can be
 		// reused.
 		GM.GetPoolingHandler().GetPooledList( PoolingHandler.GONAME.EXTRALIFE ).ReleaseElement( this.gameObject, true );

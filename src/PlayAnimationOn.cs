@@ -16,7 +16,7 @@ public class PlayAnimationOn : MonoBehaviour
 	}
 	
 	private void OnTriggerEnter( Collider other ) {
-		if( Utils.Utils.IsInLayerMask( other.gameObject, triggerLayerMask ) ){
+		if( Utils.IsInLayerMask( other.gameObject, triggerLayerMask ) ){
 			this.DoWork();
 		}
 	}

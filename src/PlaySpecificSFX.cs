@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Utils;
+using static Utils;
 
 public class PlaySpecificSFX : MonoBehaviour
 {
@@ -82,8 +82,7 @@ public class PlaySpecificSFX : MonoBehaviour
 	
 	private void PlayTheSelectedSound(){
 		if( crossIn ){
-			// Cross-in uses a fixed 1 second; crossInTime is not read here.
-			SoundManager.CrossIn( 1f, SoundManager.PlaySFX( SoundManager.LoadFromGroup( sfxToPlay.ToString() ), looping, delayTime, volume * SoundManager.GetVolumeSFX(), pitch, Vector3.zero, null, duckingSetting ) );
+			SoundManager.CrossIn( crossInTime, SoundManager.PlaySFX( SoundManager.LoadFromGroup( sfxToPlay.ToString() ), looping, delayTime, volume * SoundManager.GetVolumeSFX(), pitch, Vector3.zero, null, duckingSetting ) );
 			this._audioSource = null;
 		}else{
 			this._audioSource = SoundManager.PlaySFX( SoundManager.LoadFromGroup( sfxToPlay.ToString() ), looping, delayTime, volume * SoundManager.GetVolumeSFX(), pitch, Vector3.zero, null, duckingSetting );

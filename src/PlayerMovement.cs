@@ -86,7 +86,7 @@ public class PlayerMovement : MonoBehaviour
 
 	private float lastGroundedTime;
 
-	private bool isControllable = true;
+	public bool isControllable = true;
 
 	public PlayerMovement()
 	{

@@ -170,6 +170,7 @@ public class PuzzleMaker : MonoBehaviour
 
 	private void Success()
 	{
+		this.isPuzzleComplete = true;
 		this.ActivateObjects();
 		this.DeactivateOjbects();
 		GM.GetDisplayMessageToUser().DisplayMessage(Localization.Get(this.messageOnComplete, base.gameObject.name), Utils.MESSAGESTYLE.QUESTITEMREQUIRED, this.messageOnCompleteDisplayTime);

@@ -113,7 +113,6 @@ public class RandomAudioGeneratorV2 : MonoBehaviour
 		else if ((float)Random.Range(0, 100) < chanceToPlay)
 		{
 			PlaySoundWithoutChance(false);
-			GM.GameOver();
 		}
 	}
 

@@ -491,7 +491,7 @@ public class SetLanguage : MonoBehaviour {
 		case LANGCODE.KE_be: return "Flag-be"; break;
 		case LANGCODE.KE_bg: return "Flag-bg"; break;
 		case LANGCODE.KE_ca: return "Flag-ca"; break;
-		case LANGCODE.KE_cs: return "Flag-ca"; break; // Temp replacement
+		case LANGCODE.KE_cs: return "Flag-cs"; break;
 		case LANGCODE.KE_da: return "Flag-da"; break;
 		case LANGCODE.KE_de: return "Flag-de"; break;
 		case LANGCODE.KE_el: return "Flag-el"; break;
