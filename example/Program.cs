@@ -38,7 +38,8 @@ static class Program
 		Make<SetLanguage>("LanguagePicker", s => { s.spriteCurrentFlag = flag; s.lblCurrentLanguage = language; });
 		Make<CheckPointHandler>("CheckPointHandler");
 		var storyLabel = Make<UILabel>("lblStory");
-		var flames = Make("Flames", go => go.SetActive(false));
+		var flames = Make("Flames");
+		flames.SetActive(false);
 		var story = Make<MainMenu_Story>("pnlStory", s =>
 		{
 			s.lblStory = storyLabel;

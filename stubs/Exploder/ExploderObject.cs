@@ -29,8 +29,21 @@ public class ExploderObject : MonoBehaviour
 		foreach (GameObject go in found)
 			if (go != gameObject && !cracked.Contains(go) && Vector3.Distance(ExploderUtils.GetCentroid(go), transform.position) <= Radius)
 				cracked.Add(go);
-		if (callback != null)
-			callback();
+		pendingCracked = callback;
+		crackFrame = Time.frameCount;
+	}
+
+	// As in the package, cracking takes frames: OnCracked comes in a later frame's Update.
+	OnCracked pendingCracked;
+	int crackFrame;
+
+	void Update()
+	{
+		OnCracked done = pendingCracked;
+		if (done == null || Time.frameCount <= crackFrame)
+			return;
+		pendingCracked = null;
+		done();
 	}
 
 	// Breaks what Crack took: the objects go inactive.

@@ -65,8 +65,8 @@ namespace UnityEngine
 		/// <summary>Empties the scene, the prefs, the clock and the devices for the next test.</summary>
 		public static void Reset()
 		{
-			foreach (var go in objects) go.destroyed = true;
-			foreach (var c in objects.SelectMany(g => g.components)) c.destroyed = true;
+			// Torn down as a scene unload: OnDisable and OnDestroy run, so scripts unsubscribe from static events.
+			foreach (var go in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
 			objects.Clear();
 			pendingDestroy.Clear();
 			coroutines.Clear();
