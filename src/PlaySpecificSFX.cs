@@ -62,14 +62,13 @@ public class PlaySpecificSFX : MonoBehaviour
 		if( playAtAllTimes ){
 			if( this.canCheckPlayAtAllTimes ){
 				this.canCheckPlayAtAllTimes = false;
+				StartCoroutine( this.CheckIfStillPlaying() );
 				if( this._audioSource ){
 					if( !this._audioSource.isPlaying ){
 						this.PlayTheSelectedSound();//play now...
-						StartCoroutine( this.CheckIfStillPlaying() );
 					}
 				}else{
 					this.PlayTheSelectedSound();//play now...
-					StartCoroutine( this.CheckIfStillPlaying() );
 				}
 			}
 		}

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Xunit.Assert;
@@ -120,9 +119,11 @@ public class AudioTriggersCameraTests : SceneTest
 		Run(1.9f); Null(onEnable.GetAudioSource());
 		Run(.2f); True(onEnable.GetAudioSource().isPlaying);
 		var onStart = Cue(s => s.playOnAwake = true);
-		var always = Cue(s => s.playAtAllTimes = true);
 		Step(); True(onStart.GetAudioSource().isPlaying);
-		Run(2.5f); True(always.GetAudioSource().isPlaying);
+		((SoundManager)Object.FindObjectOfType(typeof(SoundManager))).groups[0].clips[0] = Clip("Long", 1.5f);
+		var always = Cue(s => s.playAtAllTimes = true);
+		Run(1.2f); True(always.GetAudioSource().isPlaying);
+		Run(1f); True(always.GetAudioSource().isPlaying);
 	}
 
 	// Cross-in fades up over crossInTime (mended: a fixed 1 s).
@@ -465,8 +466,8 @@ public class AudioTriggersCameraTests : SceneTest
 		Run(1); Equal(1f, spin.eulerAngles.y, 1);
 
 		var ramp = new Texture();
-		var fx = Make<Ramp>("Fx", f => f.textureRamp = ramp);
-		typeof(ColorCorrectionEffect).GetMethod("OnRenderImage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fx, new object[] { null, null });
+		var fx = Make<Ramp>("Fx", f => { f.textureRamp = ramp; f.gameObject.AddComponent<Camera>(); });
+		Step();
 		Same(ramp, fx.M.GetTexture("_RampTex"));
 	}
 

@@ -48,6 +48,10 @@ namespace UnityEngine
 				if (Time.timeDouble + 1e-5 >= co.resumeAt) Advance(co);
 			}
 			Call("LateUpdate");
+			// The renderer draws nothing, but the cameras still hand their image effects a frame.
+			foreach (var cam in Find(typeof(Camera), true).Cast<Camera>().Where(c => c.enabled).ToList())
+				foreach (var mb in cam.gameObject.components.OfType<MonoBehaviour>().ToList())
+					if (mb.started && Runs(mb)) Invoke(mb, "OnRenderImage", new RenderTexture(), new RenderTexture());
 			guiLabels.Clear();
 			Call("OnGUI");
 			GUI.clicks.Clear();
@@ -100,20 +104,21 @@ namespace UnityEngine
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
 				found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 1);
+					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 2);
 				if (found != null) break;
 			}
 			return messages[(type, name)] = found;
 		}
 
 		/// <summary>Calls a message by name on the class or its bases; false when it has none.</summary>
-		internal static bool Invoke(MonoBehaviour mb, string name, object value)
+		internal static bool Invoke(MonoBehaviour mb, string name, object value, object second = null)
 		{
 			MethodInfo m = Message(mb.GetType(), name);
 			if (m == null) return false;
+			int count = m.GetParameters().Length;
 			try
 			{
-				object result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value });
+				object result = m.Invoke(mb, count == 0 ? null : count == 1 ? new[] { value } : new[] { value, second });
 				if (result is IEnumerator routine) mb.StartCoroutine(routine);
 			}
 			catch (TargetInvocationException e)
