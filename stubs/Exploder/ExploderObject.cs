@@ -33,7 +33,7 @@ public class ExploderObject : MonoBehaviour
 		crackFrame = Time.frameCount;
 	}
 
-	// As in the package, cracking takes frames: OnCracked comes in a later frame's Update.
+	// Cracking takes a frame: OnCracked comes in a later Update, after the caller has noted what it cracked.
 	OnCracked pendingCracked;
 	int crackFrame;
 

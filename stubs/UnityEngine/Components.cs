@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float depth, farClipPlane = 1000f, nearClipPlane = 0.3f, fieldOfView = 60f, orthographicSize = 5f;
+		public float depth, farClipPlane = 1000f, fieldOfView = 60f, orthographicSize = 5f;
 		public Rect rect = new Rect(0, 0, 1, 1);
 
 		/// <summary>The enabled camera tagged MainCamera.</summary>
@@ -30,7 +30,6 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1f;
 	}
 
 	public class Rigidbody : Component
@@ -38,7 +37,6 @@ namespace UnityEngine
 		const float fixedDeltaTime = 0.02f;
 		public Vector3 velocity, angularVelocity;
 		public float mass = 1f;
-		public bool isKinematic, useGravity = true;
 
 		public void AddForce(Vector3 force) => velocity += force / mass * fixedDeltaTime;
 		public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
@@ -58,7 +56,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 
 		/// <summary>The collider's box in world space.</summary>
 		internal virtual (Vector3 min, Vector3 max) WorldBox() => Box(Vector3.zero, Vector3.one);

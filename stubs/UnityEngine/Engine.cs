@@ -296,7 +296,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float timeSinceLevelLoad => (float)(timeDouble - levelLoadTime);
-		public static float realtimeSinceStartup => (float)realTime;
 		public static int frameCount { get; private set; }
 
 		internal static void Advance(float dt)
@@ -316,7 +315,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape, Space, LeftShift, RightShift }
+	public enum KeyCode { None, LeftShift, RightShift }
 
 	/// <summary>The device: values are set by the host's part (Set*, Press*) and read by the scripts.</summary>
 	public static class Input
@@ -369,7 +368,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor, OSXPlayer, WindowsPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer,
+		WindowsPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android,
 		MetroPlayerX86, MetroPlayerX64, MetroPlayerARM, WP8Player, BB10Player
 	}
 
@@ -416,7 +415,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) => prefs[key] = value;
 		public static void SetString(string key, string value) => prefs[key] = value;
 		public static bool HasKey(string key) => prefs.ContainsKey(key);
-		public static void DeleteKey(string key) => prefs.Remove(key);
 		public static void DeleteAll() => prefs.Clear();
 		public static void Save() { }
 	}

@@ -96,7 +96,6 @@ namespace UnityEngine
 				if (child.gameObject.activeInHierarchy) list.AddRange(child.gameObject.GetComponentsInChildren<T>());
 			return list.ToArray();
 		}
-		public T GetComponentInChildren<T>() where T : Component => GetComponentsInChildren<T>().FirstOrDefault();
 
 		public bool CompareTag(string t) => tag == t;
 
@@ -213,8 +212,6 @@ namespace UnityEngine
 		}
 
 		public Transform root => parentValue == null ? this : parentValue.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 		public Transform Find(string childName) => children.FirstOrDefault(c => c.name == childName);
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
@@ -230,10 +227,7 @@ namespace UnityEngine
 			set => localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value;
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 up => rotation * Vector3.up;
-		public Vector3 right => rotation * Vector3.right;
 
 		public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
 		public Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(lossyScale, point);
@@ -244,7 +238,6 @@ namespace UnityEngine
 		}
 		public void Translate(Vector3 translation) => position += TransformDirection(translation);
 		public void Rotate(float xAngle, float yAngle, float zAngle) => localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
-		public void Rotate(Vector3 eulerAngles) => Rotate(eulerAngles.x, eulerAngles.y, eulerAngles.z);
 	}
 
 	public class YieldInstruction { }
