@@ -34,8 +34,8 @@ namespace UnityEngine
 		public static void Step(float deltaTime = 1f / 60f)
 		{
 			Time.Advance(deltaTime);
-			foreach (var mb in Live().Where(m => !m.started).ToList())
-				if (Runs(mb) && !mb.started)
+			foreach (var mb in Live())
+				if (!mb.started && Runs(mb))
 				{
 					mb.started = true;
 					Invoke(mb, "Start", null);
@@ -89,12 +89,13 @@ namespace UnityEngine
 			Random.seed = 0;
 		}
 
+		/// <summary>The behaviours of a snapshot of the scene, each object's list copied as it is reached.</summary>
 		static IEnumerable<MonoBehaviour> Live() => objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>().ToList());
 		static bool Runs(MonoBehaviour mb) => !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy;
 
 		static void Call(string message)
 		{
-			foreach (var mb in Live().ToList())
+			foreach (var mb in Live())
 				if (mb.started && Runs(mb)) Invoke(mb, message, null);
 		}
 
