@@ -467,8 +467,8 @@ public class GM : Singleton<GM> {
 
     //set money to player 
     public static void SetMoney(int amount) {
-        //save to player prefs
-        Utils.AddCurrency(Utils.CURRENCYTYPE.COINS, amount, true);
+        //save to player prefs (AddCurrency adds, so the difference is added)
+        Utils.AddCurrency(Utils.CURRENCYTYPE.COINS, amount - Instance.money, true);
         Instance.money = amount;
 
         if (GetDisplayMessageToUser()) {

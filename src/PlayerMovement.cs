@@ -94,9 +94,9 @@ public class PlayerMovement : MonoBehaviour
 
 	/// <summary>
 	/// Any missing clip turns all animation off, and Update then skips its animation block.
-	/// currentModel must be assigned before Awake.
+	/// currentModel must be assigned before Awake; ChangeMainCharacter runs it again for a new model.
 	/// </summary>
-	private void Awake()
+	public void Awake()
 	{
 		this.moveDirection = base.transform.TransformDirection(Vector3.forward);
 		this._animation = this.currentModel.GetComponent<Animation>();

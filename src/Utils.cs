@@ -52,12 +52,12 @@ public static class Utils
 	const string keyLang = "SystemLang";
 
 	/// <summary>
-	/// Coins gathered this session; stored only when a save is asked for.
+	/// Coins gathered since the last save; added to the stored count when a save is asked for.
 	/// </summary>
-	static int coins;
+	static int unsavedCoins;
 
 	/// <summary>
-	/// Writes the defaults for settings never saved and loads the coin count.
+	/// Writes the defaults for settings never saved.
 	/// </summary>
 	public static void SecuredPlayerPrefsInit() {
 		if (!PlayerPrefs.HasKey(keyBrightness)) PlayerPrefs.SetFloat(keyBrightness, 0.5f);
@@ -68,7 +68,6 @@ public static class Utils
 		if (!PlayerPrefs.HasKey(keyCheckPoint)) PlayerPrefs.SetInt(keyCheckPoint, (int)CHECKPOINT.KEYSOFNINE_START);
 		if (!PlayerPrefs.HasKey(keyControlType)) PlayerPrefs.SetInt(keyControlType, (int)SYSTEMCONTROLTYPE.KEYBOARDANDMOUSE);
 		if (!PlayerPrefs.HasKey(keyPlayerID)) PlayerPrefs.SetInt(keyPlayerID, 0);
-		coins = PlayerPrefs.GetInt(keyCoins);
 	}
 
 	public static float GetBrightnessLevel() { return PlayerPrefs.GetFloat(keyBrightness); }
@@ -106,11 +105,14 @@ public static class Utils
 	public static void SetSystemControlType(SYSTEMCONTROLTYPE sct) { PlayerPrefs.SetInt(keyControlType, (int)sct); }
 
 	/// <summary>
-	/// Adds to the session count; saveState also stores that count.
+	/// Adds to the unsaved coins; saveState also adds them to the stored count.
 	/// </summary>
 	public static void AddCurrency(CURRENCYTYPE type, int amount, bool saveState) {
-		coins += amount;
-		if (saveState) PlayerPrefs.SetInt(keyCoins, coins);
+		unsavedCoins += amount;
+		if (saveState) {
+			PlayerPrefs.SetInt(keyCoins, PlayerPrefs.GetInt(keyCoins) + unsavedCoins);
+			unsavedCoins = 0;
+		}
 	}
 
 	/// <summary>

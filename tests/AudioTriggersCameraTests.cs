@@ -29,7 +29,7 @@ public class AudioTriggersCameraTests : SceneTest
 		return Make<InGameMenu>("Ngui", m => m.pnlGameOver = Off("pnlGameOver"));
 	}
 
-	// Job 15: PlayRandomMusic (no cut-in, loop), MusicSelector, the music check.
+	// Job 15: PlayRandomMusic (no cut-in, loop), MusicSelector, the music check (resting during a pause).
 	[Fact]
 	public void MusicThroughSceneObjects()
 	{
@@ -53,6 +53,12 @@ public class AudioTriggersCameraTests : SceneTest
 		Step(); False(SoundManager.IsMusicPlaying());
 		check.canCheck = true;
 		Step(); True(SoundManager.IsMusicPlaying());
+		// Paused music is left alone; unpausing brings the same song back.
+		var song = GameObject.Find("Music").audio.clip;
+		Pause(true);
+		Run(.5f); False(SoundManager.IsMusicPlaying());
+		Pause(false);
+		Step(); True(SoundManager.IsMusicPlaying()); Same(song, GameObject.Find("Music").audio.clip);
 	}
 
 	// Chance, ranges, paused, multi (25 asked: 13 plays).

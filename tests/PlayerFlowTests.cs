@@ -57,11 +57,16 @@ public class PlayerFlowTests : SceneTest
 		return Player();
 	}
 
-	[Fact] // A boulder kills: cameras, controls, music and ambient off, ragdoll, hit sounds, panel after its delay; Continue restores all at the saved checkpoint
+	[Fact] // A boulder kills: cameras, controls, music and ambient off, ragdoll, hit sounds, panel after its delay; Continue restores all at the saved checkpoint, the shown model animated
 	public void GameOverAndContinue()
 	{
 		var pc = Level();
 		var cams = new[] { "AngleCam", "CutsceneCam1", "CutsceneCam2" }.Select(n => Make(n)).ToArray();
+		var anims = new[] { PlayerModelNames.LurkUnarmored, PlayerModelNames.LurkArmored }.Select(m => Model(m).AddComponent<Animation>()).ToArray();
+		pc.idleAnimation = new AnimationClip { name = "idle" };
+		pc.walkAnimation = new AnimationClip { name = "walk" };
+		pc.runAnimation = new AnimationClip { name = "run" };
+		pc.jumpPoseAnimation = new AnimationClip { name = "jump" };
 		Engine.Run(2.1f);
 		Assert.True(SoundManager.IsMusicPlaying() && Playing("KeyChestSounds"));
 
@@ -88,6 +93,14 @@ public class PlayerFlowTests : SceneTest
 		Assert.True(gate.activeSelf && !wall.activeSelf && amb.GetAudioSource().isPlaying);
 		Engine.Step();
 		Assert.True(SoundManager.IsMusicPlaying());
+
+		// The shown armoured model is the one that walks.
+		Ground();
+		pc.transform.position += Vector3.up;
+		Input.SetAxis("Vertical", 1);
+		Engine.Run(0.5f);
+		Assert.True(anims[1].IsPlaying("walk"));
+		Assert.False(anims[0].IsPlaying("walk"));
 	}
 
 	[Fact] // Projectile hit: effect at the contact, arrow gone, gold saved, dead only once; Continue before the delay keeps the panel hidden; PuzzleMaker kills only with update checks off, armoured into the armoured ragdoll

@@ -13,6 +13,8 @@ public abstract class SceneTest : IDisposable
 {
 	protected SceneTest()
 	{
+		// Utils keeps unsaved coins in a static: a save hands them to the prefs that Reset empties.
+		Utils.AddCurrency(Utils.CURRENCYTYPE.COINS, 0, true);
 		Engine.Reset();
 		Localization.language = "Flag-en";
 	}

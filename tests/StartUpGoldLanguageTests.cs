@@ -80,7 +80,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal(Utils.SYSTEMCONTROLTYPE.KEYBOARDANDMOUSE, GM.GetSystemControlType());
 	}
 
-	/// <summary>Job 2: AddMoney saved and unsaved, SetMoney, and the gold label following each.</summary>
+	/// <summary>Job 2: AddMoney saved and unsaved (kept across a prefs init), SetMoney saving its amount, and the gold label following each.</summary>
 	[Fact]
 	public void Gold_AddSavedOrNotAndSetUpdateMoneyAndLabel()
 	{
@@ -98,9 +98,15 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal("170", label.text);
 		Assert.Equal(150, Utils.GetCurrencyCount(Utils.CURRENCYTYPE.COINS));
 
+		// The menu's GMInit re-runs the prefs init: the unsaved 20 stays counted at the next save.
+		Make<GMInit>("GMInit");
+		GM.AddMoney(5, true);
+		Assert.Equal(175, Utils.GetCurrencyCount(Utils.CURRENCYTYPE.COINS));
+
 		GM.SetMoney(40);
 		Assert.Equal(40, GM.GetMoney());
 		Assert.Equal("40", label.text);
+		Assert.Equal(40, Utils.GetCurrencyCount(Utils.CURRENCYTYPE.COINS));
 	}
 
 	/// <summary>Job 2 (mended slip): setting the coin multiplier replaces it; it used to multiply (1.1 * 2 * 2 = 4.4).</summary>
