@@ -6,7 +6,7 @@ public class Audio_AmbientMusic : MonoBehaviour {
 	// Checked every frame, so playback follows the pause state within a frame.
 	if(GM.GetPauseHandler().IsGamePaused())
             audio.Pause();
-        else
+        else if(!audio.isPlaying)
             audio.Play();
 	}
 }

@@ -65,8 +65,8 @@ public class BaseLurkSystem : MonoBehaviour {
             DoTheWork();
         }//end player
 
-        // Checked for every collider that enters, not only the player.
-        if (disableThisTriggerOnActivate)
+        // Only the player's entry turns the trigger off.
+        if (disableThisTriggerOnActivate && other.gameObject.tag == "Player")
         {
             gameObject.collider.enabled = false;
         }

@@ -106,20 +106,24 @@ public class EnableDisableObject : MonoBehaviour
 	
 	void OnTriggerEnter(Collider other) 
 	{
+		bool activated = false;
 		if(usePlayersTrigger && other.gameObject.tag == "Player")
 		{
 			DoTheWork();
+			activated = true;
 		}
 
 		if(useCustomTrigger && other.gameObject.tag == customTriggerName)
 		{
 			DoTheWork();
+			activated = true;
 		}
 
-		// This runs for any collider, tagged or not, and removes the whole trigger object.
-		if(disableThisTriggerOnActivate)
+		// Only an activating collider turns the trigger off; the object stays, so delayed entries
+		// still run.
+		if(disableThisTriggerOnActivate && activated)
 		{
-			Destroy(this.gameObject);
+			collider.enabled = false;
 		}
 	}
 	

@@ -19,14 +19,13 @@ public class FootstepsFromVelocity : MonoBehaviour {
 	
 	IEnumerator PlayFootsteps(){
 		float vel = cc.velocity.magnitude;
-		// The wait grows with speed. With stepLength 0.28 at speed 3, the wait is 0.28*3/0.3 = 2.8
-		// seconds.
-		float waitTime = stepLength*vel/(.3f);
+		// The wait shrinks with speed. With stepLength 0.28 at speed 3, the wait is 0.28/(3*0.3),
+		// about 0.31 seconds; at or below the step threshold the speed is sampled again next frame.
+		float waitTime = vel > .3f ? stepLength/(vel*.3f) : 0f;
 		print (stepLength);
 
 		yield return new WaitForSeconds(waitTime);
-		// This tests the speed sampled before the wait, not the current one.
-		if(cc.isGrounded && vel>0.3){
+		if(cc.isGrounded && cc.velocity.magnitude>0.3){
 			audio.pitch = .9f+.2f*Random.Range(.1f,1f);
 			audio.Play ();
 		}

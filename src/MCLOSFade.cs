@@ -19,6 +19,8 @@ public class MCLOSFade : MonoBehaviour
 
 	private List<Collider> fadeHitCollider = new List<Collider>();
 
+	private List<Renderer> fadeHitRenderer = new List<Renderer>();
+
 	private List<Shader> fadeHitShader = new List<Shader>();
 
 	private List<float> fadeHitShaderAlpha = new List<float>();
@@ -44,12 +46,13 @@ public class MCLOSFade : MonoBehaviour
 				int index = num - 1;
 				Collider collider = fadeHitCollider[index];
 				List<Renderer> list = new List<Renderer>();
-				// A collider's own renderer wins. Child renderers are used only when it has none.
-				if ((bool)collider.GetComponent<Renderer>())
+				// A collider's own renderer wins. Child renderers are used only when it has none. A
+				// destroyed collider has nothing left to restore.
+				if ((bool)collider && (bool)collider.GetComponent<Renderer>())
 				{
 					list.Add(collider.GetComponent<Renderer>());
 				}
-				if (list.Count == 0)
+				if (list.Count == 0 && (bool)collider)
 				{
 					Renderer[] componentsInChildren = collider.gameObject.GetComponentsInChildren<Renderer>();
 					for (int i = 0; i < componentsInChildren.Length; i++)
@@ -59,7 +62,8 @@ public class MCLOSFade : MonoBehaviour
 				}
 				for (int j = 0; j < list.Count; j++)
 				{
-					if ((bool)list[j])
+					// Each entry restores the one renderer whose shader and alpha it saved.
+					if ((bool)list[j] && list[j] == fadeHitRenderer[index])
 					{
 						list[j].material.shader = fadeHitShader[index];
 						if (list[j].material.HasProperty("_Color"))
@@ -71,6 +75,7 @@ public class MCLOSFade : MonoBehaviour
 				fadeHitShader.RemoveAt(fadeHitShader.Count - 1);
 				fadeHitShaderAlpha.RemoveAt(fadeHitShaderAlpha.Count - 1);
 				fadeHitCollider.RemoveAt(fadeHitCollider.Count - 1);
+				fadeHitRenderer.RemoveAt(fadeHitRenderer.Count - 1);
 			}
 		}
 		for (int k = 0; k < fadeHits.Length; k++)
@@ -98,6 +103,7 @@ public class MCLOSFade : MonoBehaviour
 					continue;
 				}
 				fadeHitCollider.Add(raycastHit.collider);
+				fadeHitRenderer.Add(list2[m]);
 				if ((bool)list2[m])
 				{
 					fadeHitShader.Add(list2[m].material.shader);

@@ -89,10 +89,10 @@ public class PauseHandler : MonoBehaviour
 						}
 					}
 				}
+				// Only the animation list is cleared, and only when no new pause has filled it; the
+				// audio list stays until the next pause replaces it.
+				this.animationComponents = null;
 			}
-			// Only the animation list is cleared; the audio list stays until the next pause
-			// replaces it.
-			this.animationComponents = null;
 		}
 	}
 }

@@ -81,8 +81,8 @@ public class PlaySpecificSFX : MonoBehaviour
 	
 	private void PlayTheSelectedSound(){
 		if( crossIn ){
-			SoundManager.CrossIn( crossInTime, SoundManager.PlaySFX( SoundManager.LoadFromGroup( sfxToPlay.ToString() ), looping, delayTime, volume * SoundManager.GetVolumeSFX(), pitch, Vector3.zero, null, duckingSetting ) );
-			this._audioSource = null;
+			this._audioSource = SoundManager.PlaySFX( SoundManager.LoadFromGroup( sfxToPlay.ToString() ), looping, delayTime, volume * SoundManager.GetVolumeSFX(), pitch, Vector3.zero, null, duckingSetting );
+			SoundManager.CrossIn( crossInTime, this._audioSource );
 		}else{
 			this._audioSource = SoundManager.PlaySFX( SoundManager.LoadFromGroup( sfxToPlay.ToString() ), looping, delayTime, volume * SoundManager.GetVolumeSFX(), pitch, Vector3.zero, null, duckingSetting );
 		}

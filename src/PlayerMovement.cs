@@ -141,9 +141,8 @@ public class PlayerMovement : MonoBehaviour
 			this.movingBack = false;
 		}
 		this.isMoving = (Mathf.Abs(num) > 0.1 || Mathf.Abs(axisRaw) > 0.1);
-		// Both axes scale the current forward vector. For example, horizontal 1 plus vertical 1
-		// gives 2 × forward, and -1 plus 1 cancels to zero.
-		Vector3 vector31 = (num + axisRaw) * vector3;
+		// Horizontal moves along the right of the current forward vector, vertical along it.
+		Vector3 vector31 = (num * new Vector3(vector3.z, 0f, -vector3.x)) + (axisRaw * vector3);
 		if (flag)
 		{
 			if (vector31 != Vector3.zero)
@@ -165,7 +164,7 @@ public class PlayerMovement : MonoBehaviour
 				}
 			}
 			float single = this.speedSmoothing * Time.deltaTime;
-			// Capped at 1, so a summed input of 2 is no faster than 1.
+			// Capped at 1, so a diagonal input is no faster than a straight one.
 			float single1 = Mathf.Min(vector31.magnitude, 1f);
 			// Idle is always overwritten below; Update picks the idle clip from actual velocity
 			// instead.

@@ -586,7 +586,7 @@ public class SetLanguage : MonoBehaviour {
 		case SystemLanguage.Turkish: return LANGCODE.KE_tr; break;
 		case SystemLanguage.Ukrainian: return LANGCODE.KE_uk; break;
 		case SystemLanguage.Vietnamese: return LANGCODE.KE_vi; break;
-		case SystemLanguage.Faroese: return LANGCODE.KE_fa; break;
+		case SystemLanguage.Faroese: return LANGCODE.KE_en; break;
 		case SystemLanguage.Basque: return LANGCODE.KE_fr; break;
 		case SystemLanguage.Unknown: return LANGCODE.KE_en; break;
 

@@ -19,6 +19,9 @@ public class SpawnBoulders : MonoBehaviour {
 	/// </summary>
 	void OnEnable () {
 
+		// A disable stops the waiting timer, so a new one starts from here.
+		StopAllCoroutines ();
+		canSpawn = true;
 		if(doOnEnable)	
 		DoTheWork ();
 		

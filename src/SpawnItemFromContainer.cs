@@ -22,6 +22,7 @@ public class SpawnItemFromContainer : MonoBehaviour {
 		// lets launch the item into the air
         if (doScaleUp) {
             transform.localScale = Vector3.zero;
+            tParam = 0.5f;
         }
         canMove = false;
         float randXDir = Random.Range(forceDirMin, forceDirMax);

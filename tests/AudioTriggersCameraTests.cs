@@ -132,7 +132,7 @@ public class AudioTriggersCameraTests : SceneTest
 		Run(1f); True(always.GetAudioSource().isPlaying);
 	}
 
-	// Cross-in fades up over crossInTime (mended: a fixed 1 s).
+	// Cross-in fades up over crossInTime (mended: a fixed 1 s); at all times it keeps one source, not a new one each second.
 	[Fact]
 	public void PlaySpecificSfxCrossesInOverCrossInTime()
 	{
@@ -142,9 +142,11 @@ public class AudioTriggersCameraTests : SceneTest
 		float target = .8f * SoundManager.GetVolumeSFX();
 		Run(2); True(src.volume < .6f * target);
 		Run(2.2f); Equal(target, src.volume, 4);
+		Cue(s => s.crossIn = s.playAtAllTimes = s.looping = true);
+		Run(3.5f); Equal(2, Sfx().Length);
 	}
 
-	// Steps only while the grounded player walks with controls on.
+	// Steps only while the grounded player walks with controls on, one about every 0.47 s at walk speed 2.
 	[Fact]
 	public void FootstepsWhileWalking()
 	{
@@ -160,6 +162,9 @@ public class AudioTriggersCameraTests : SceneTest
 		Input.SetAxis("Vertical", 1);
 		Run(3);
 		True(Sfx().Any() && go.audio.isPlaying);
+		float longest = 0;
+		for (int i = 0; i < 60; i++, Step()) longest = System.Math.Max(longest, go.audio.time);
+		InRange(longest, .45f, .55f);
 		pc.isControllable = false;
 		Run(1.5f); Empty(Sfx());
 	}
@@ -185,7 +190,7 @@ public class AudioTriggersCameraTests : SceneTest
 		var p = Player().gameObject;
 		var door = Off("Door");
 		var wall = Make("Wall");
-		var sw = Make<EnableDisableObject>("Switch", e => { e.disableThisTriggerOnActivate = true; e.objectsToMod = new[] { new ObjectsToActivate { gameObject = door, enableObject = true }, new ObjectsToActivate { gameObject = wall, destroyObject = true } }; });
+		var sw = Make<EnableDisableObject>("Switch", e => { e.gameObject.AddComponent<BoxCollider>(); e.disableThisTriggerOnActivate = true; e.objectsToMod = new[] { new ObjectsToActivate { gameObject = door, enableObject = true }, new ObjectsToActivate { gameObject = wall, destroyObject = true } }; });
 		var spot = At("Spot", 5, 1, 5);
 		var tp = Make<TeleportToGameObject>("Teleport", t => t.goToTeleportTo = spot);
 		var cam = Off("AngleCam");
@@ -201,13 +206,13 @@ public class AudioTriggersCameraTests : SceneTest
 		foreach (Component c in new Component[] { sw, tp, ac, grave, zoom, end }) Enter(c, p);
 		Equal(spot.transform.position, p.transform.position);
 		Run(1.1f);
-		True(door.activeSelf && !wall && !sw && cam.activeSelf && seq.IsPlaying && loading.activeSelf && !zoom.collider.enabled);
+		True(door.activeSelf && !wall && !sw.collider.enabled && cam.activeSelf && seq.IsPlaying && loading.activeSelf && !zoom.collider.enabled);
 		Equal(30f, far.farClipPlane);
 		Equal(-8f, rig.scroller.transform.localPosition.z);
 		Equal(1f, tw.value);
 	}
 
-	// DoWork on enable, Start, player trigger, after time; any entry turns the trigger off.
+	// DoWork on enable, Start, player trigger, after time; only the player's entry turns the trigger off.
 	[Fact]
 	public void BaseLurkSystemCues()
 	{
@@ -217,14 +222,15 @@ public class AudioTriggersCameraTests : SceneTest
 		l.enabled = false; l.enabled = true;
 		Equal(3, l.n);
 		Enter(l, Make("Rock"));
-		True(l.n == 3 && !l.collider.enabled);
+		True(l.n == 3 && l.collider.enabled);
 		l.doAfterTime = true; l.timeToWait = 2;
 		Enter(l, Player().gameObject);
+		False(l.collider.enabled);
 		Run(1.9f); Equal(3, l.n);
 		Run(.2f); Equal(4, l.n);
 	}
 
-	// Custom tag, trigger flag, delay, random pick; EnemyDeathSpawner's named set.
+	// Custom tag; the trigger flag turns only an activating entry's trigger off, and its delayed entry still runs; random pick; EnemyDeathSpawner's named set.
 	[Fact]
 	public void EnableDisableObjectAndSpawner()
 	{
@@ -232,12 +238,14 @@ public class AudioTriggersCameraTests : SceneTest
 		var b = Make("B");
 		var e = Make<EnableDisableObject>("Custom", x =>
 		{
-			x.usePlayersTrigger = false; x.useCustomTrigger = true; x.customTriggerName = "Enemy";
+			x.usePlayersTrigger = false; x.useCustomTrigger = x.disableThisTriggerOnActivate = true; x.customTriggerName = "Enemy";
+			x.gameObject.AddComponent<BoxCollider>();
 			x.objectsToMod = new[] { new ObjectsToActivate { gameObject = a, disableTrigger = true }, new ObjectsToActivate { gameObject = b, disableObject = true, activateAfterTime = true, timeToWaitBeforeActivating = 2 } };
 		});
-		Enter(e, Player().gameObject); True(a.collider.enabled);
+		Enter(e, Player().gameObject);
+		Step(); True(a.collider.enabled && e && e.collider.enabled);
 		Enter(e, Make("Orc", o => o.tag = "Enemy"));
-		True(b.activeSelf && !a.collider.enabled);
+		True(b.activeSelf && !a.collider.enabled && !e.collider.enabled);
 		Run(2.1f); False(b.activeSelf);
 
 		var objs = new[] { Make("R0"), Make("R1"), Make("R2") };
@@ -329,24 +337,28 @@ public class AudioTriggersCameraTests : SceneTest
 		Equal(1, N("Bolt(Clone)"));
 	}
 
-	// SpawnBoulders (enable, interval, size); BoulderEffects until past its cap.
+	// SpawnBoulders (enable, interval, size, timer again after a disable mid-wait); BoulderEffects until past its cap.
 	[Fact]
 	public void BouldersSpawnAndSpeedUp()
 	{
 		var rock = NewPrefab("Rock");
-		Make<SpawnBoulders>("Spawner", s => { s.boulder = rock; s.isSmall = true; s.resizedScale = Vector3.one * .5f; s.transform.position = V(1, 2, 3); });
+		var spawner = Make<SpawnBoulders>("Spawner", s => { s.boulder = rock; s.isSmall = true; s.resizedScale = Vector3.one * .5f; s.transform.position = V(1, 2, 3); });
 		Equal(1, N("Rock(Clone)"));
 		Run(1.1f); Equal(2, N("Rock(Clone)"));
 		var r = GameObject.Find("Rock(Clone)").transform;
 		Equal(V(1, 2, 3), r.position);
 		Equal(Vector3.one * .5f, r.localScale);
+		Run(.5f);
+		spawner.gameObject.SetActive(false); spawner.gameObject.SetActive(true);
+		Equal(3, N("Rock(Clone)"));
+		Run(1.1f); Equal(4, N("Rock(Clone)"));
 
 		var body = Make("Boulder", g => { g.AddComponent<Rigidbody>().velocity = V(1, .5f, -2); g.AddComponent<BoulderEffects>(); }).rigidbody;
 		Step(); Equal(V(5, 0, 0), body.velocity);
 		Run(.05f); Equal(V(25, 0, 0), body.velocity);
 	}
 
-	// Pushes, a random force, a container item launched and grown, a ragdoll stripped.
+	// Pushes, a random force, a container item launched and grown (again after a re-enable), a ragdoll stripped.
 	[Fact]
 	public void BodiesGetTheirForces()
 	{
@@ -365,6 +377,8 @@ public class AudioTriggersCameraTests : SceneTest
 		Run(1); Equal(-9.6f, item.velocity.y, 3);
 		Run(2.5f);
 		Equal(Vector3.one, item.transform.localScale);
+		item.gameObject.SetActive(false); item.gameObject.SetActive(true);
+		Run(2.6f); Equal(Vector3.one, item.transform.localScale);
 		Empty(rag.GetComponentsInChildren<Rigidbody>());
 		Empty(rag.GetComponentsInChildren<Joint>());
 	}
@@ -423,7 +437,7 @@ public class AudioTriggersCameraTests : SceneTest
 		Step(); Equal(-3f, z.localPosition.z, 4);
 	}
 
-	// Occluders on the fade layer fade, restored the frame after they leave the line.
+	// Occluders on the fade layer fade, restored the frame after they leave the line, each child renderer to its own shader; a destroyed one is let go.
 	[Fact]
 	public void OccludersFadeAndComeBack()
 	{
@@ -440,9 +454,17 @@ public class AudioTriggersCameraTests : SceneTest
 		var mat = w.renderer.material;
 		True(mat.shader.name == "Transparent/Diffuse" && mat.color.a == .2f);
 		Equal("Diffuse", other.renderer.material.shader.name);
+		var pair = Make("Pair", g => { g.layer = 9; g.AddComponent<BoxCollider>(); g.transform.position = V(0, 0, -4); });
+		foreach (string s in new[] { "Diffuse", "Bumped" }) Make(s, k => k.AddComponent<Renderer>().material = new Material(Shader.Find(s)), pair.transform);
 		w.transform.position = V(9, 0, -5);
 		Step();
 		True(mat.shader.name == "Diffuse" && mat.color.a == 1f);
+		pair.transform.position = V(9, 0, -4);
+		Step();
+		Equal(new[] { "Diffuse", "Bumped" }, pair.GetComponentsInChildren<Renderer>().Select(r => r.material.shader.name));
+		w.transform.position = V(0, 0, -5);
+		Step(); Object.Destroy(w);
+		Run(.05f);
 	}
 
 	// GetMainCam, UIViewport, RotateCamConstantly (not while paused), ColorCorrectionEffect.

@@ -352,7 +352,7 @@ public class PlayerFlowTests : SceneTest
 		Assert.True(t.position.z > p.z + 1f);
 	}
 
-	[Fact] // Horizontal also drives along forward and cancels an opposite Vertical; no jump in the air or with canJump off
+	[Fact] // Horizontal drives sideways and does not cancel an opposite Vertical; no jump in the air or with canJump off
 	public void MovementRules()
 	{
 		var pc = Player(new Vector3(0, 5, 0));
@@ -369,14 +369,13 @@ public class PlayerFlowTests : SceneTest
 		Engine.Run(0.1f);
 		Assert.Equal(0f, t.position.y, 4);
 		Input.SetAxis("Horizontal", 1);
-		Engine.Run(0.5f);
-		Assert.True(t.position.z > 0.3f);
-		Assert.Equal(0f, t.position.x, 3);
+		Engine.Step();
+		Assert.True(t.position.x > 0f);
+		Assert.Equal(0f, t.position.z, 4);
 		Input.SetAxis("Vertical", -1);
-		Engine.Run(1f);
 		var p = t.position;
-		Engine.Run(1f);
-		Assert.True(Vector3.Distance(p, t.position) < 0.001f);
+		Engine.Run(0.5f);
+		Assert.True(Vector3.Distance(p, t.position) > 0.1f);
 	}
 
 	[Fact] // The named joystick turns the player to its angle and moves it by its push; other sticks and a paused game do nothing

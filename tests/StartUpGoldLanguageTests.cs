@@ -258,7 +258,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal("KE_cs", Utils.GetSystemLang());
 	}
 
-	/// <summary>Job 7: Start prefers the saved language over the device's, and falls back to English for an unknown device.</summary>
+	/// <summary>Job 7: Start prefers the saved language over the device's, and falls back to English for an unknown device or one with no language of its own (Faroese).</summary>
 	[Fact]
 	public void LanguagePicker_StartPrefersSavedThenDeviceThenEnglish()
 	{
@@ -268,6 +268,8 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal("Flag-en", p.spriteCurrentFlag.spriteName);
 		Assert.Equal("English", p.lblCurrentLanguage.text);
 		Assert.Equal("KE_en", Utils.GetSystemLang());
+		Application.systemLanguage = SystemLanguage.Faroese;
+		Assert.Equal(SetLanguage.LANGCODE.KE_en, SetLanguage.GetLangID());
 
 		Utils.SetSystemLang(SetLanguage.LANGCODE.KE_de);
 		Application.systemLanguage = SystemLanguage.French;

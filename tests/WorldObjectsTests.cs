@@ -394,7 +394,7 @@ public class WorldObjectsTests : SceneTest
 		Assert.Same(item, ph.poolExtraLife.GetElement());
 	}
 
-	// Pause stops time and pauses what plays (not on "Ngui_Shop"); a second pause changes nothing; unpause restores a frame later.
+	// Pause stops time and pauses what plays (not on "Ngui_Shop"); a second pause changes nothing; unpause restores a frame later; the ambience then plays through.
 	[Fact]
 	public void Pause_PausesAndRestoresSoundsAndAnimations()
 	{
@@ -427,6 +427,8 @@ public class WorldObjectsTests : SceneTest
 		Assert.False(offAnim.enabled);
 		Assert.False(idle.isPlaying);
 		Assert.True(amb.isPlaying);
+		Engine.Run(.5f);
+		Assert.True(amb.time > .45f);
 	}
 
 	// The player's first touch shows the rate panel, pauses and stores the rated flag; later ones do nothing.

@@ -42,6 +42,11 @@ namespace UnityEngine
 		}
 	}
 
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
+	}
+
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
@@ -131,10 +136,12 @@ namespace UnityEngine
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public T[] GetComponents<T>() where T : Component => gameObject.GetComponents<T>();
-		public T[] GetComponentsInChildren<T>() where T : Component => gameObject.GetComponentsInChildren<T>();
+		public Component GetComponent(Type type) => Live.GetComponent(type);
+		public T GetComponent<T>() where T : Component => Live.GetComponent<T>();
+		public T[] GetComponents<T>() where T : Component => Live.GetComponents<T>();
+		public T[] GetComponentsInChildren<T>() where T : Component => Live.GetComponentsInChildren<T>();
+		/// <summary>As in Unity, a destroyed component's lookups throw.</summary>
+		GameObject Live => destroyed ? throw new MissingReferenceException("The " + GetType().Name + " has been destroyed.") : gameObject;
 		public bool CompareTag(string t) => gameObject.CompareTag(t);
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
