@@ -40,6 +40,8 @@ public class PlaySpecificSFX : MonoBehaviour
 	}
 	
 	private void OnEnable(){
+		// A disable stops the check's timer, so checking starts again here.
+		this.canCheckPlayAtAllTimes = true;
 		if( playOnEnable ){
 			if( Time.timeSinceLevelLoad > 2f ){
 				this.PlayTheSelectedSound();

@@ -111,7 +111,7 @@ public class AudioTriggersCameraTests : SceneTest
 		Step(); True(g.IsPlaying());
 	}
 
-	// Tag trigger; enable right after a level load waits 2 s; Start later; at all times.
+	// Tag trigger; enable right after a level load waits 2 s; Start later; at all times, also after a disable mid-check.
 	[Fact]
 	public void PlaySpecificSfxCues()
 	{
@@ -130,6 +130,9 @@ public class AudioTriggersCameraTests : SceneTest
 		var always = Cue(s => s.playAtAllTimes = true);
 		Run(1.2f); True(always.GetAudioSource().isPlaying);
 		Run(1f); True(always.GetAudioSource().isPlaying);
+		always.gameObject.SetActive(false); always.gameObject.SetActive(true);
+		always.GetAudioSource().Stop();
+		Run(1.1f); True(always.GetAudioSource().isPlaying);
 	}
 
 	// Cross-in fades up over crossInTime (mended: a fixed 1 s); at all times it keeps one source, not a new one each second.
