@@ -151,6 +151,7 @@ public class RandomAudioGenerator : MonoBehaviour
 
     public void PlayAudioMulti()
     {
+        timesPlayed = 0;
         PlayAudioMultiResume(multiSoundRate, multiSoundAmount);
     }// end playaudio
     

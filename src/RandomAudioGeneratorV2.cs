@@ -217,6 +217,7 @@ public class RandomAudioGeneratorV2 : MonoBehaviour
 
 	public void PlayAudioMulti()
 	{
+		timesPlayed = 0;
 		PlayAudioMultiResume(multiSoundRate, multiSoundAmount);
 	}
 
@@ -236,7 +237,7 @@ public class RandomAudioGeneratorV2 : MonoBehaviour
 	private IEnumerator WaitBetweenMultiSoundPlay(float rate, float randomRate, int timesToPlay)
 	{
 		yield return new WaitForSeconds(randomRate);
-		// timesPlayed is a field, so it counts across every multi-play run of this component.
+		// timesPlayed counts the plays of this run; PlayAudioMulti starts it at zero.
 		if (timesPlayed < timesToPlay)
 		{
 			timesPlayed++;

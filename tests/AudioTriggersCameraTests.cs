@@ -61,7 +61,18 @@ public class AudioTriggersCameraTests : SceneTest
 		Step(); True(SoundManager.IsMusicPlaying()); Same(song, GameObject.Find("Music").audio.clip);
 	}
 
-	// Chance, ranges, paused, multi (25 asked: 13 plays).
+	// Plays of one multi-play run, counted by the volume each play draws.
+	static int MultiPlays(AudioSource a, System.Action multi)
+	{
+		int n = 0;
+		float v = a.volume;
+		multi();
+		for (int i = 0; i < 120; i++, Step())
+			if (a.volume != v) { n++; v = a.volume; }
+		return n;
+	}
+
+	// Chance, ranges, paused, multi (25 asked: 13 plays, again on a second run).
 	[Fact]
 	public void RandomAudioGeneratorRolls()
 	{
@@ -73,15 +84,11 @@ public class AudioTriggersCameraTests : SceneTest
 		Pause(true);
 		g.PlayAudio(100); False(g.IsPlaying());
 		Pause(false);
-		int n = 0;
-		float v = g.audio.volume;
-		g.PlayAudioMulti();
-		for (int i = 0; i < 120; i++, Step())
-			if (g.audio.volume != v) { n++; v = g.audio.volume; }
-		Equal(13, n);
+		Equal(13, MultiPlays(g.audio, g.PlayAudioMulti));
+		Equal(13, MultiPlays(g.audio, g.PlayAudioMulti));
 	}
 
-	// Own-chance play keeps the player alive (mended); volume, pitch-ups, reset, pause.
+	// Own-chance play keeps the player alive (mended); volume, pitch-ups, reset, pause; a second multi-play run plays as many (mended).
 	[Fact]
 	public void RandomAudioGeneratorV2NeverEndsTheGame()
 	{
@@ -109,6 +116,9 @@ public class AudioTriggersCameraTests : SceneTest
 		Step(); False(g.IsPlaying());
 		Pause(false);
 		Step(); True(g.IsPlaying());
+		g.volumeMin = 0;
+		Equal(13, MultiPlays(g.audio, g.PlayAudioMulti));
+		Equal(13, MultiPlays(g.audio, g.PlayAudioMulti));
 	}
 
 	// Tag trigger; enable right after a level load waits 2 s; Start later; at all times, also after a disable mid-check.
