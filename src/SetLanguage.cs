@@ -165,200 +165,151 @@ public class SetLanguage : MonoBehaviour {
 	/// GetLangCodeByFlagName, or the saved choice is English.
 	/// </summary>
 	public void SetLang_en(){
-		string temp = "Flag-en";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-en");
 	}
 	public void SetLang_af(){
-		string temp = "Flag-af";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-af");
 	}
 	public void SetLang_ar(){
-		string temp = "Flag-ar";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-ar");
 	}
 	public void SetLang_be(){
-		string temp = "Flag-be";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-be");
 	}
 	public void SetLang_bg(){
-		string temp = "Flag-bg";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-bg");
 	}
 	public void SetLang_ca(){
-		string temp = "Flag-ca";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-ca");
 	}
 	public void SetLang_cs(){
-		string temp = "Flag-cs";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-cs");
 	}
 	public void SetLang_da(){
-		string temp = "Flag-da";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-da");
 	}
 	public void SetLang_de(){
-		string temp = "Flag-de";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-de");
 	}
 	public void SetLang_el(){
-		string temp = "Flag-el";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-el");
 	}
 	public void SetLang_es(){
-		string temp = "Flag-es";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-es");
 	}
 	public void SetLang_et(){
-		string temp = "Flag-et";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-et");
 	}
 	public void SetLang_fa(){
-		string temp = "Flag-fa";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-fa");
 	}
 	public void SetLang_fil(){
-		string temp = "Flag-fil";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-fil");
 	}
 	public void SetLang_fi(){
-		string temp = "Flag-fi";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-fi");
 	}
 	public void SetLang_fr(){
-		string temp = "Flag-fr";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-fr");
 	}
 	public void SetLang_he(){
-		string temp = "Flag-he";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-he");
 	}
 	public void SetLang_hi(){
-		string temp = "Flag-hi";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-hi");
 	}
 	public void SetLang_hr(){
-		string temp = "Flag-hr";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-hr");
 	}
 	public void SetLang_hu(){
-		string temp = "Flag-hu";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-hu");
 	}
 	public void SetLang_is(){
-		string temp = "Flag-is";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-is");
 	}
 	public void SetLang_id(){
-		string temp = "Flag-id";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-id");
 	}
 	public void SetLang_ga(){
-		string temp = "Flag-ga";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-ga");
 	}
 	public void SetLang_it(){
-		string temp = "Flag-it";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-it");
 	}
 	public void SetLang_ja(){
-		string temp = "Flag-ja";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-ja");
 	}
 	public void SetLang_ko(){
-		string temp = "Flag-ko";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-ko");
 	}
 	public void SetLang_lv(){
-		string temp = "Flag-lv";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-lv");
 	}
 	public void SetLang_lt(){
-		string temp = "Flag-lt";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-lt");
 	}
 	public void SetLang_mk(){
-		string temp = "Flag-mk";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-mk");
 	}
 	public void SetLang_ms(){
-		string temp = "Flag-ms";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-ms");
 	}
 	public void SetLang_mt(){
-		string temp = "Flag-mt";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-mt");
 	}
 	public void SetLang_nl(){
-		string temp = "Flag-nl";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-nl");
 	}
 	public void SetLang_no(){
-		string temp = "Flag-no";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-no");
 	}
 	public void SetLang_pl(){
-		string temp = "Flag-pl";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-pl");
 	}
 	public void SetLang_pt(){
-		string temp = "Flag-pt";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-pt");
 	}
 	public void SetLang_ro(){
-		string temp = "Flag-ro";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-ro");
 	}
 	public void SetLang_ru(){
-		string temp = "Flag-ru";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-ru");
 	}
 	public void SetLang_sr(){
-		string temp = "Flag-sr";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-sr");
 	}
 	public void SetLang_sk(){
-		string temp = "Flag-sk";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-sk");
 	}
 	public void SetLang_sl(){
-		string temp = "Flag-sl";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-sl");
 	}
 	public void SetLang_sq(){
-		string temp = "Flag-sq";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-sq");
 	}
 	public void SetLang_sw(){
-		string temp = "Flag-sw";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-sw");
 	}
 	public void SetLang_sv(){
-		string temp = "Flag-sv";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-sv");
 	}
 	public void SetLang_th(){
-		string temp = "Flag-th";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-th");
 	}
 	public void SetLang_tr(){
-		string temp = "Flag-tr";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-tr");
 	}
 	public void SetLang_uk(){
-		string temp = "Flag-uk";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-uk");
 	}
 	public void SetLang_vi(){
-		string temp = "Flag-vi";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-vi");
 	}
 	public void SetLang_yi(){
-		string temp = "Flag-yi";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-yi");
 	}
 	public void SetLang_zh(){
-		string temp = "Flag-zh";
-		SetFlagAndLanguage (temp);
+		SetFlagAndLanguage ("Flag-zh");
 	}
 
 	/// <summary>
