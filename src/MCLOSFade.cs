@@ -32,43 +32,42 @@ public class MCLOSFade : MonoBehaviour
 
 	private void Update()
 	{
-		Vector3 vector = camController.rotationObject.transform.position - camController.cam.transform.position;
-		Debug.DrawRay(camController.cam.transform.position, vector, Color.green);
-		fadeHits = Physics.RaycastAll(camController.cam.transform.position, vector, vector.magnitude, fadeLayer);
+		Vector3 lineOfSight = camController.rotationObject.transform.position - camController.cam.transform.position;
+		Debug.DrawRay(camController.cam.transform.position, lineOfSight, Color.green);
+		fadeHits = Physics.RaycastAll(camController.cam.transform.position, lineOfSight, lineOfSight.magnitude, fadeLayer);
 		// Restore before fading, so objects no longer in the way get back their saved shader and
 		// alpha.
 		if (fadeHitCollider.Count > 0)
 		{
 			// The three lists are parallel. Walking from the end makes RemoveAt(Count - 1) drop
 			// the entry at index.
-			for (int num = fadeHitCollider.Count; num > 0; num--)
+			for (int index = fadeHitCollider.Count - 1; index >= 0; index--)
 			{
-				int index = num - 1;
 				Collider collider = fadeHitCollider[index];
-				List<Renderer> list = new List<Renderer>();
+				List<Renderer> renderers = new List<Renderer>();
 				// A collider's own renderer wins. Child renderers are used only when it has none. A
 				// destroyed collider has nothing left to restore.
-				if ((bool)collider && (bool)collider.GetComponent<Renderer>())
+				if (collider && collider.GetComponent<Renderer>())
 				{
-					list.Add(collider.GetComponent<Renderer>());
+					renderers.Add(collider.GetComponent<Renderer>());
 				}
-				if (list.Count == 0 && (bool)collider)
+				if (renderers.Count == 0 && collider)
 				{
-					Renderer[] componentsInChildren = collider.gameObject.GetComponentsInChildren<Renderer>();
-					for (int i = 0; i < componentsInChildren.Length; i++)
+					Renderer[] childRenderers = collider.gameObject.GetComponentsInChildren<Renderer>();
+					for (int i = 0; i < childRenderers.Length; i++)
 					{
-						list.Add(componentsInChildren[i]);
+						renderers.Add(childRenderers[i]);
 					}
 				}
-				for (int j = 0; j < list.Count; j++)
+				for (int j = 0; j < renderers.Count; j++)
 				{
 					// Each entry restores the one renderer whose shader and alpha it saved.
-					if ((bool)list[j] && list[j] == fadeHitRenderer[index])
+					if (renderers[j] && renderers[j] == fadeHitRenderer[index])
 					{
-						list[j].material.shader = fadeHitShader[index];
-						if (list[j].material.HasProperty("_Color"))
+						renderers[j].material.shader = fadeHitShader[index];
+						if (renderers[j].material.HasProperty("_Color"))
 						{
-							list[j].material.color = new Color(list[j].material.color.r, list[j].material.color.g, list[j].material.color.b, fadeHitShaderAlpha[index]);
+							renderers[j].material.color = new Color(renderers[j].material.color.r, renderers[j].material.color.g, renderers[j].material.color.b, fadeHitShaderAlpha[index]);
 						}
 					}
 				}
@@ -80,44 +79,44 @@ public class MCLOSFade : MonoBehaviour
 		}
 		for (int k = 0; k < fadeHits.Length; k++)
 		{
-			RaycastHit raycastHit = fadeHits[k];
-			List<Renderer> list2 = new List<Renderer>();
-			if ((bool)raycastHit.collider.GetComponent<Renderer>())
+			RaycastHit hit = fadeHits[k];
+			List<Renderer> hitRenderers = new List<Renderer>();
+			if (hit.collider.GetComponent<Renderer>())
 			{
-				list2.Add(raycastHit.collider.GetComponent<Renderer>());
+				hitRenderers.Add(hit.collider.GetComponent<Renderer>());
 			}
-			if (list2.Count == 0)
+			if (hitRenderers.Count == 0)
 			{
-				Renderer[] componentsInChildren2 = raycastHit.collider.gameObject.GetComponentsInChildren<Renderer>();
-				for (int l = 0; l < componentsInChildren2.Length; l++)
+				Renderer[] hitChildRenderers = hit.collider.gameObject.GetComponentsInChildren<Renderer>();
+				for (int l = 0; l < hitChildRenderers.Length; l++)
 				{
-					list2.Add(componentsInChildren2[l]);
+					hitRenderers.Add(hitChildRenderers[l]);
 				}
 			}
-			for (int m = 0; m < list2.Count; m++)
+			for (int m = 0; m < hitRenderers.Count; m++)
 			{
 				// Renderers already on the fade shader at fadeOutAlpha are skipped, so that state
 				// is never saved as an original.
-				if (list2[m].material.shader.name == fadeShader && list2[m].material.color.a == fadeOutAlpha)
+				if (hitRenderers[m].material.shader.name == fadeShader && hitRenderers[m].material.color.a == fadeOutAlpha)
 				{
 					continue;
 				}
-				fadeHitCollider.Add(raycastHit.collider);
-				fadeHitRenderer.Add(list2[m]);
-				if ((bool)list2[m])
+				fadeHitCollider.Add(hit.collider);
+				fadeHitRenderer.Add(hitRenderers[m]);
+				if (hitRenderers[m])
 				{
-					fadeHitShader.Add(list2[m].material.shader);
-					if (list2[m].material.HasProperty("_Color"))
+					fadeHitShader.Add(hitRenderers[m].material.shader);
+					if (hitRenderers[m].material.HasProperty("_Color"))
 					{
-						fadeHitShaderAlpha.Add(list2[m].material.color.a);
+						fadeHitShaderAlpha.Add(hitRenderers[m].material.color.a);
 					}
 					else
 					{
 						// Materials without _Color are restored with alpha 1.
 						fadeHitShaderAlpha.Add(1f);
 					}
-					list2[m].material.shader = Shader.Find(fadeShader);
-					list2[m].material.color = new Color(list2[m].material.color.r, list2[m].material.color.g, list2[m].material.color.b, fadeOutAlpha);
+					hitRenderers[m].material.shader = Shader.Find(fadeShader);
+					hitRenderers[m].material.color = new Color(hitRenderers[m].material.color.r, hitRenderers[m].material.color.g, hitRenderers[m].material.color.b, fadeOutAlpha);
 				}
 			}
 		}

@@ -150,8 +150,8 @@ public class MCScroll : MonoBehaviour
 	{
 		if (enableCameraCollision)
 		{
-			bool flag = false;
-			float num = LimitOuter;
+			bool hitSomething = false;
+			float nearestHit = LimitOuter;
 			for (int i = 0; i < mc.cameraColliders.Count; i++)
 			{
 				Vector3 direction = mc.cameraColliders[i].transform.position - mc.rotationObject.transform.position;
@@ -159,16 +159,16 @@ public class MCScroll : MonoBehaviour
 				RaycastHit hitInfo;
 				if (Physics.Raycast(mc.rotationObject.transform.position, direction, out hitInfo, LimitOuter, mc.collisionLayerMask))
 				{
-					if (num > hitInfo.distance)
+					if (nearestHit > hitInfo.distance)
 					{
-						num = hitInfo.distance;
+						nearestHit = hitInfo.distance;
 					}
-					flag = true;
+					hitSomething = true;
 				}
 			}
-			if (flag && !(num >= mc.preferredDistance))
+			if (hitSomething && nearestHit < mc.preferredDistance)
 			{
-				setDistance = num;
+				setDistance = nearestHit;
 			}
 			else
 			{

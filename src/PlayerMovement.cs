@@ -88,10 +88,6 @@ public class PlayerMovement : MonoBehaviour
 
 	public bool isControllable = true;
 
-	public PlayerMovement()
-	{
-	}
-
 	/// <summary>
 	/// Any missing clip turns all animation off, and Update then skips its animation block.
 	/// currentModel must be assigned before Awake; ChangeMainCharacter runs it again for a new model.
@@ -128,11 +124,11 @@ public class PlayerMovement : MonoBehaviour
 
 	private void UpdateSmoothedMovementDirection()
 	{
-		bool flag = this.IsGrounded();
-		float axisRaw = Input.GetAxisRaw("Vertical");
-		float num = Input.GetAxisRaw("Horizontal");
-		Vector3 vector3 = base.transform.TransformDirection(Vector3.forward);
-		if (axisRaw < -0.2f)
+		bool grounded = this.IsGrounded();
+		float verticalInput = Input.GetAxisRaw("Vertical");
+		float horizontalInput = Input.GetAxisRaw("Horizontal");
+		Vector3 forward = base.transform.TransformDirection(Vector3.forward);
+		if (verticalInput < -0.2f)
 		{
 			this.movingBack = true;
 		}
@@ -140,53 +136,53 @@ public class PlayerMovement : MonoBehaviour
 		{
 			this.movingBack = false;
 		}
-		this.isMoving = (Mathf.Abs(num) > 0.1 || Mathf.Abs(axisRaw) > 0.1);
+		this.isMoving = (Mathf.Abs(horizontalInput) > 0.1 || Mathf.Abs(verticalInput) > 0.1);
 		// Horizontal moves along the right of the current forward vector, vertical along it.
-		Vector3 vector31 = (num * new Vector3(vector3.z, 0f, -vector3.x)) + (axisRaw * vector3);
-		if (flag)
+		Vector3 targetDirection = (horizontalInput * new Vector3(forward.z, 0f, -forward.x)) + (verticalInput * forward);
+		if (grounded)
 		{
-			if (vector31 != Vector3.zero)
+			if (targetDirection != Vector3.zero)
 			{
 				// Below 90% of walk speed the direction snaps at once; above it the turn is
 				// rate-limited.
-				if (this.moveSpeed < this.walkSpeed * 0.9f && flag)
+				if (this.moveSpeed < this.walkSpeed * 0.9f && grounded)
 				{
-					string str = this.moveDirection.ToString();
-					this.moveDirection = vector31.normalized;
-					Debug.Log(string.Concat("MoveDir1: ", str, ", MoveDir2: ", this.moveDirection.ToString()));
+					string previousDirection = this.moveDirection.ToString();
+					this.moveDirection = targetDirection.normalized;
+					Debug.Log(string.Concat("MoveDir1: ", previousDirection, ", MoveDir2: ", this.moveDirection.ToString()));
 				}
 				else
 				{
 					// Converts rotateSpeed from degrees to radians per second. At 500 and 60 fps
 					// that is about 8.3 degrees per frame.
-					this.moveDirection = Vector3.RotateTowards(this.moveDirection, vector31, this.rotateSpeed * 0.0174532924f * Time.deltaTime, 1000f);
+					this.moveDirection = Vector3.RotateTowards(this.moveDirection, targetDirection, this.rotateSpeed * Mathf.Deg2Rad * Time.deltaTime, 1000f);
 					this.moveDirection = this.moveDirection.normalized;
 				}
 			}
-			float single = this.speedSmoothing * Time.deltaTime;
+			float curSmooth = this.speedSmoothing * Time.deltaTime;
 			// Capped at 1, so a diagonal input is no faster than a straight one.
-			float single1 = Mathf.Min(vector31.magnitude, 1f);
+			float targetSpeed = Mathf.Min(targetDirection.magnitude, 1f);
 			// Idle is always overwritten below; Update picks the idle clip from actual velocity
 			// instead.
 			this.characterState = PlayerMovement.CharacterState.Idle;
 			if (!Input.GetKey(KeyCode.LeftShift) && !Input.GetKey(KeyCode.RightShift))
 			{
-				single1 = single1 * this.walkSpeed;
+				targetSpeed = targetSpeed * this.walkSpeed;
 				this.characterState = PlayerMovement.CharacterState.Walking;
 			}
 			else
 			{
-				single1 = single1 * this.runSpeed;
+				targetSpeed = targetSpeed * this.runSpeed;
 				this.characterState = PlayerMovement.CharacterState.Running;
 			}
 			// t = speedSmoothing × deltaTime, about 0.17 at 10 and 60 fps. Mathf.Lerp clamps t to
 			// 1 on long frames.
-			this.moveSpeed = Mathf.Lerp(this.moveSpeed, single1, single);
+			this.moveSpeed = Mathf.Lerp(this.moveSpeed, targetSpeed, curSmooth);
 		}
 		else if (this.isMoving)
 		{
 			// Air steering accumulates here and is cleared only on landing.
-			this.inAirVelocity = this.inAirVelocity + (vector31.normalized * Time.deltaTime) * this.inAirControlAcceleration;
+			this.inAirVelocity = this.inAirVelocity + (targetDirection.normalized * Time.deltaTime) * this.inAirControlAcceleration;
 		}
 	}
 
@@ -220,9 +216,7 @@ public class PlayerMovement : MonoBehaviour
 			}
 			else
 			{
-				float single = this.verticalSpeed;
-				float single1 = this.gravity;
-				this.verticalSpeed = single - (single1 * Time.deltaTime);
+				this.verticalSpeed = this.verticalSpeed - (this.gravity * Time.deltaTime);
 			}
 		}
 	}
@@ -314,11 +308,11 @@ public class PlayerMovement : MonoBehaviour
 		this.UpdateSmoothedMovementDirection();
 		this.ApplyGravity();
 		this.ApplyJumping();
-		Vector3 vector3 = (this.moveDirection * this.moveSpeed) + (new Vector3(0f, this.verticalSpeed, 0f) + this.inAirVelocity);
-		vector3 = vector3 * Time.deltaTime;
-		CharacterController component = base.GetComponent<CharacterController>();
+		Vector3 movement = (this.moveDirection * this.moveSpeed) + (new Vector3(0f, this.verticalSpeed, 0f) + this.inAirVelocity);
+		movement = movement * Time.deltaTime;
+		CharacterController controller = base.GetComponent<CharacterController>();
 		// Stored for IsGrounded on the next frame.
-		this.collisionFlags = component.Move(vector3);
+		this.collisionFlags = controller.Move(movement);
 		if (this._animation)
 		{
 			if (this.characterState == PlayerMovement.CharacterState.Jumping)
@@ -337,18 +331,18 @@ public class PlayerMovement : MonoBehaviour
 					this._animation.CrossFade(this.jumpPoseAnimation.name);
 				}
 			}
-			else if (component.velocity.sqrMagnitude >= 0.1f)
+			else if (controller.velocity.sqrMagnitude >= 0.1f)
 			{
 				if (this.characterState == PlayerMovement.CharacterState.Running)
 				{
 					// Clip speed follows real speed but is capped, e.g. a velocity of 6 still
 					// plays at 1.
-					this._animation[this.runAnimation.name].speed = Mathf.Clamp(component.velocity.magnitude, 0f, this.runMaxAnimationSpeed);
+					this._animation[this.runAnimation.name].speed = Mathf.Clamp(controller.velocity.magnitude, 0f, this.runMaxAnimationSpeed);
 					this._animation.CrossFade(this.runAnimation.name);
 				}
 				else if (this.characterState == PlayerMovement.CharacterState.Walking)
 				{
-					this._animation[this.walkAnimation.name].speed = Mathf.Clamp(component.velocity.magnitude, 0f, this.walkMaxAnimationSpeed);
+					this._animation[this.walkAnimation.name].speed = Mathf.Clamp(controller.velocity.magnitude, 0f, this.walkMaxAnimationSpeed);
 					this._animation.CrossFade(this.walkAnimation.name);
 				}
 			}
@@ -363,12 +357,12 @@ public class PlayerMovement : MonoBehaviour
 		}
 		else
 		{
-			Vector3 vector31 = new Vector3(vector3.x, 0f, vector3.z);
+			Vector3 horizontalMovement = new Vector3(movement.x, 0f, movement.z);
 			// Only horizontal displacement turns the character in the air; a near-zero vector
 			// leaves rotation unchanged.
-			if (vector31.sqrMagnitude > 0.001f)
+			if (horizontalMovement.sqrMagnitude > 0.001f)
 			{
-				base.transform.rotation = Quaternion.LookRotation(vector31);
+				base.transform.rotation = Quaternion.LookRotation(horizontalMovement);
 			}
 		}
 		// DidLand fires once per jump, on the first grounded frame after it.

@@ -1,10 +1,6 @@
 using UnityEngine;
 public class PlayerPrefsX
 {
-	public PlayerPrefsX()
-	{
-	}
-
 	public static void SetBool(string name, bool booleanValue)
 	{
 		// Bools are stored as int 1 or 0.
@@ -14,8 +10,7 @@ public class PlayerPrefsX
 	public static bool GetBool(string name)
 	{
 		// Only 1 reads true; a missing key reads 0, so false.
-		bool flag = (PlayerPrefs.GetInt(name) != 1 ? false : true);
-		return flag;
+		return PlayerPrefs.GetInt(name) == 1;
 	}
 
 	public static bool GetBool(string name, bool defaultValue)

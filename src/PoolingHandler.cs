@@ -32,10 +32,6 @@ public class PoolingHandler : MonoBehaviour
 
 	private int numberOfObjects;
 
-	public PoolingHandler()
-	{
-	}
-
 	public PoolingSystem<GameObject> GetPooledList(PoolingHandler.GONAME gName)
 	{
 		if (gName == PoolingHandler.GONAME.COIN)
@@ -68,19 +64,18 @@ public class PoolingHandler : MonoBehaviour
 
 	public void LoadGameObjects()
 	{
-		string str = "Loading ";
-		int num = this.curObject;
-		if (num == 0)
+		string loadingText = "Loading ";
+		if (this.curObject == (int)PoolingHandler.GONAME.COIN)
 		{
 			this.poolCoins = new PoolingSystem<GameObject>(this.goCoin, this.spawnCountCoin);
-			str = string.Concat(str, "Coins");
+			loadingText = string.Concat(loadingText, "Coins");
 		}
-		else if (num == 1)
+		else if (this.curObject == (int)PoolingHandler.GONAME.EXTRALIFE)
 		{
 			this.poolExtraLife = new PoolingSystem<GameObject>(this.goExtraLife, this.spawnCountExtraLife);
-			str = string.Concat(str, "Extra Lives");
+			loadingText = string.Concat(loadingText, "Extra Lives");
 		}
-		this.lblLoadingText.text = str;
+		this.lblLoadingText.text = loadingText;
 		// One extra frame after the last pool hides the UI and sets isLoaded; two entries take
 		// three frames.
 		if (this.curObject >= this.numberOfObjects)
@@ -94,9 +89,9 @@ public class PoolingHandler : MonoBehaviour
 		else
 		{
 			// Progress before this step, e.g. 1 of 2 shows "50%".
-			float single = (float)this.curObject / (float)this.numberOfObjects;
-			this.lblPercentComplete.text = (single * 100f).ToString("00") + "%";
-			this.sliderLoadingObjects.value = single;
+			float progress = (float)this.curObject / this.numberOfObjects;
+			this.lblPercentComplete.text = (progress * 100f).ToString("00") + "%";
+			this.sliderLoadingObjects.value = progress;
 		}
 		this.curObject++;
 	}

@@ -7,10 +7,6 @@ public class Potion_Speed_Active : MonoBehaviour
 
 	public int amountToRemove = 1;
 
-	public Potion_Speed_Active()
-	{
-	}
-
 	/// <summary>
 	/// Removes the same amount that was added, then destroys only this component, not the player.
 	/// </summary>

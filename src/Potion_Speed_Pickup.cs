@@ -12,10 +12,6 @@ public class Potion_Speed_Pickup : MonoBehaviour
 
 	public float timeToRemoveEffect = 5f;
 
-	public Potion_Speed_Pickup()
-	{
-	}
-
 	private void Awake()
 	{
 	}
@@ -32,8 +28,7 @@ public class Potion_Speed_Pickup : MonoBehaviour
 			this.randomMin = this.randomMax - 1;
 		}
 		// The integer Range excludes the max, so the defaults give 1 to 24.
-		int num = UnityEngine.Random.Range(this.randomMin, this.randomMax);
-		return num;
+		return UnityEngine.Random.Range(this.randomMin, this.randomMax);
 	}
 
 	private void OnTriggerEnter(Collider other)
@@ -44,11 +39,11 @@ public class Potion_Speed_Pickup : MonoBehaviour
 		}
 		// The same value is added now and removed later by Potion_Speed_Active, so the effect
 		// cancels out.
-		int num = this.CalculatePotionStrength();
-		GM.GetPlayerController().PotionSpeedUse(num);
+		int strength = this.CalculatePotionStrength();
+		GM.GetPlayerController().PotionSpeedUse(strength);
 		GameObject player = GM.GetPlayer();
 		Potion_Speed_Active potionSpeedActive = player.AddComponent<Potion_Speed_Active>();
-		potionSpeedActive.StartCoolDown(num, this.timeToRemoveEffect);
+		potionSpeedActive.StartCoolDown(strength, this.timeToRemoveEffect);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

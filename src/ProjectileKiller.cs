@@ -22,37 +22,33 @@ public class ProjectileKiller : MonoBehaviour
 
 	public bool useTriggersOnPlayer = true;
 
-	public ProjectileKiller()
-	{
-	}
-
 	private void OnCollisionEnter(Collision collision)
 	{
-		bool flag = false;
+		bool hitTarget = false;
 		// Runs once per contact point, so several contacts spawn several effects.
 		foreach (ContactPoint contactPoint in collision.contacts)
 		{
 			// Prefabs must be assigned on this path; only the trigger path checks for null.
 			if (this.useCollisionsOnPlayer && !GM.IsDead() && collision.gameObject.tag == "Player")
 			{
-				flag = true;
+				hitTarget = true;
 				UnityEngine.Object.Instantiate(this.playerHitPrefab, contactPoint.point, Quaternion.identity);
 				GM.GameOver();
 			}
 			if (this.useCollisionsOnFloor && collision.gameObject.tag == "Terrain")
 			{
-				flag = true;
+				hitTarget = true;
 				UnityEngine.Object.Instantiate(this.floorPrefab, contactPoint.point, Quaternion.identity);
 			}
-			if (!this.useCollisionsOnWall || !(collision.gameObject.tag == "Wall"))
+			if (!this.useCollisionsOnWall || collision.gameObject.tag != "Wall")
 			{
 				continue;
 			}
-			flag = true;
+			hitTarget = true;
 			UnityEngine.Object.Instantiate(this.wallPrefab, contactPoint.point, Quaternion.identity);
 		}
 		// The projectile survives a hit on any other tag.
-		if (flag && this.destroyOnCollision)
+		if (hitTarget && this.destroyOnCollision)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
@@ -60,12 +56,12 @@ public class ProjectileKiller : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		bool flag = false;
+		bool hitTarget = false;
 		if (!GM.IsDead() && this.useTriggersOnPlayer && other.gameObject.tag == "Player")
 		{
 			if (this.playerHitPrefab != null)
 			{
-				flag = true;
+				hitTarget = true;
 				UnityEngine.Object.Instantiate(this.playerHitPrefab, other.gameObject.transform.position, Quaternion.identity);
 			}
 			// Game over happens even without a hit prefab, but then the projectile is destroyed
@@ -74,15 +70,15 @@ public class ProjectileKiller : MonoBehaviour
 		}
 		if (this.useTriggersOnFloor && other.gameObject.tag == "Terrain" && this.floorPrefab != null)
 		{
-			flag = true;
+			hitTarget = true;
 			UnityEngine.Object.Instantiate(this.floorPrefab, other.gameObject.transform.position, Quaternion.identity);
 		}
 		if (this.useTriggersOnWall && other.gameObject.tag == "Wall" && this.wallPrefab != null)
 		{
-			flag = true;
+			hitTarget = true;
 			UnityEngine.Object.Instantiate(this.wallPrefab, other.gameObject.transform.position, Quaternion.identity);
 		}
-		if (flag && this.destroyOnCollision)
+		if (hitTarget && this.destroyOnCollision)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 		}

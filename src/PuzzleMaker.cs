@@ -33,10 +33,6 @@ public class PuzzleMaker : MonoBehaviour
 
 	private bool canCheckPuzzle = true;
 
-	public PuzzleMaker()
-	{
-	}
-
 	/// <summary>
 	/// Re-enabling clears state, so the puzzle is checked again.
 	/// </summary>
@@ -78,26 +74,26 @@ public class PuzzleMaker : MonoBehaviour
 	{
 		if (!this.isPuzzleComplete)
 		{
-			int num = 0;
+			int activeCount = 0;
 			for (int i = 0; i < this.objectsToCheck.Length; i++)
 			{
 				// activeSelf reads the object's own flag and ignores inactive parents.
 				if (this.objectsToCheck[i].activeSelf)
 				{
-					num++;
+					activeCount++;
 				}
 			}
-			if (num == this.objectsToCheck.Length)
+			if (activeCount == this.objectsToCheck.Length)
 			{
-				int num1 = 0;
+				int inactiveCount = 0;
 				for (int j = 0; j < this.objectsToCheckAdversely.Length; j++)
 				{
 					if (!this.objectsToCheckAdversely[j].activeSelf)
 					{
-						num1++;
+						inactiveCount++;
 					}
 				}
-				if (num1 == this.objectsToCheckAdversely.Length)
+				if (inactiveCount == this.objectsToCheckAdversely.Length)
 				{
 					this.Success();
 				}

@@ -13,10 +13,6 @@ public class ModifyObjectOnCompletion
 	public bool disableGo;
 
 	public bool disableTrigger;
-
-	public ModifyObjectOnCompletion()
-	{
-	}
 }
 [AddComponentMenu("Lurk/Quest Completion")]
 public class QuestCompletion : MonoBehaviour
@@ -42,10 +38,6 @@ public class QuestCompletion : MonoBehaviour
 	public float displayMessageTime = Utils.defaultDisplayMessageTime;
 
 	public bool useSound = true;
-
-	public QuestCompletion()
-	{
-	}
 
 	private void Awake()
 	{
@@ -90,9 +82,9 @@ public class QuestCompletion : MonoBehaviour
 
 	private void DoTheWork()
 	{
-		string empty = string.Empty;
-		string str = string.Empty;
-		int keys = 0;
+		string unlockMessage = string.Empty;
+		string missingKeysMessage = string.Empty;
+		int satisfiedKeys = 0;
 		for (int i = 0; i < this.keys.Length; i++)
 		{
 			// A null message marks a key already used, so it counts without checking inventory.
@@ -101,21 +93,21 @@ public class QuestCompletion : MonoBehaviour
 			// other.
 			if (this.keys[i].message == null)
 			{
-				keys++;
+				satisfiedKeys++;
 			}
 			else if (!GM.GetKeyManager().HasKey(this.keys[i].keyID))
 			{
-				str = str + "\r\n" + Localization.Get(this.keys[i].message, base.gameObject.name);
+				missingKeysMessage = missingKeysMessage + "\r\n" + Localization.Get(this.keys[i].message, base.gameObject.name);
 			}
 			else
 			{
 				this.keys[i].message = null;
 				GM.GetKeyManager().RemoveKeyFromInventory(this.keys[i].keyID);
-				keys++;
+				satisfiedKeys++;
 			}
 		}
 		// Every key is satisfied; an empty keys array unlocks at once.
-		if (keys == this.keys.Length)
+		if (satisfiedKeys == this.keys.Length)
 		{
 			if (this.useSound)
 			{
@@ -128,7 +120,7 @@ public class QuestCompletion : MonoBehaviour
 					SoundManager.PlaySFX(SoundManager.LoadFromGroup(Utils.AUDIO_GROUPS.DoorMagicOpenSounds.ToString()));
 				}
 			}
-			empty = empty + "\r\n" + Localization.Get(this.unlockMessageLocale, base.gameObject.name);
+			unlockMessage = unlockMessage + "\r\n" + Localization.Get(this.unlockMessageLocale, base.gameObject.name);
 			this.CheckForObjectActivations();
 			if (this.disableQuestCompleteTrigger && base.gameObject.collider)
 			{
@@ -140,7 +132,7 @@ public class QuestCompletion : MonoBehaviour
 				// shown.
 				UnityEngine.Object.Destroy(base.gameObject);
 			}
-			GM.GetDisplayMessageToUser().DisplayMessage(empty, Utils.MESSAGESTYLE.QUESTCOMPLETE, this.displayMessageTime);
+			GM.GetDisplayMessageToUser().DisplayMessage(unlockMessage, Utils.MESSAGESTYLE.QUESTCOMPLETE, this.displayMessageTime);
 		}
 		else
 		{
@@ -157,7 +149,7 @@ public class QuestCompletion : MonoBehaviour
 				}
 			}
 			// Lists each missing key's message on its own line.
-			GM.GetDisplayMessageToUser().DisplayMessage(str, Utils.MESSAGESTYLE.QUESTITEMREQUIRED, this.displayMessageTime);
+			GM.GetDisplayMessageToUser().DisplayMessage(missingKeysMessage, Utils.MESSAGESTYLE.QUESTITEMREQUIRED, this.displayMessageTime);
 		}
 	}
 

@@ -4,7 +4,4 @@ using UnityEngine;
 /// </summary>
 public class RagdollHitWallSound : MonoBehaviour
 {
-	public RagdollHitWallSound()
-	{
-	}
 }

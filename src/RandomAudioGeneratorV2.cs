@@ -105,12 +105,12 @@ public class RandomAudioGeneratorV2 : MonoBehaviour
 		{
 			// The integer Random.Range excludes 100 and gives 0 to 99. A chance of 30 plays on 30
 			// of the 100 values.
-			if ((float)Random.Range(0, 100) < passedChanceToPlay)
+			if (Random.Range(0, 100) < passedChanceToPlay)
 			{
 				PlaySoundWithoutChance(false);
 			}
 		}
-		else if ((float)Random.Range(0, 100) < chanceToPlay)
+		else if (Random.Range(0, 100) < chanceToPlay)
 		{
 			PlaySoundWithoutChance(false);
 		}
@@ -159,15 +159,13 @@ public class RandomAudioGeneratorV2 : MonoBehaviour
 				{
 					if (!doPitchUp)
 					{
-						float num = Random.Range(tempMinPitch, tempMaxPitch);
-						base.audio.pitch = num;
+						base.audio.pitch = Random.Range(tempMinPitch, tempMaxPitch);
 					}
 					base.audio.PlayOneShot(clips[soundID]);
 				}
 				else
 				{
-					float num2 = Random.Range(tempMinPitch, tempMaxPitch);
-					base.audio.pitch = num2;
+					base.audio.pitch = Random.Range(tempMinPitch, tempMaxPitch);
 					base.audio.clip = clips[soundID];
 					base.audio.Play();
 					StartCoroutine(ChangePitchBack(1f));
@@ -175,38 +173,38 @@ public class RandomAudioGeneratorV2 : MonoBehaviour
 			}
 			return;
 		}
-		int num3 = Random.Range(0, clips.Length);
-		float num4 = Random.Range(pitchMin, pitchMax);
+		int randomClip = Random.Range(0, clips.Length);
+		float randomPitch = Random.Range(pitchMin, pitchMax);
 		if (isMusic)
 		{
 			if (IsPlaying())
 			{
 				return;
 			}
-			base.audio.pitch = num4;
-			base.audio.clip = clips[num3];
+			base.audio.pitch = randomPitch;
+			base.audio.clip = clips[randomClip];
 			base.audio.Play();
 		}
 		else
 		{
-			base.audio.pitch = num4;
-			base.audio.PlayOneShot(clips[num3]);
+			base.audio.pitch = randomPitch;
+			base.audio.PlayOneShot(clips[randomClip]);
 		}
 	}
 
 	private float GetPitchAmount(int clipID)
 	{
-		float num = lstPitchUpsCurrent[clipID];
+		float pitch = lstPitchUpsCurrent[clipID];
 		// Pitch climbs by step on each call. Once it reaches end, that value is returned and the
 		// counter wraps to begin. For example, begin 1, step 0.5 and end 2 give 1.5, 2, 2, 1.5.
-		if (num >= lstPitchUpsEnd[clipID])
+		if (pitch >= lstPitchUpsEnd[clipID])
 		{
 			lstPitchUpsCurrent[clipID] = lstPitchUpsBegin[clipID];
-			return num;
+			return pitch;
 		}
-		num += lstPitchUpsStep[clipID];
-		lstPitchUpsCurrent[clipID] = num;
-		return num;
+		pitch += lstPitchUpsStep[clipID];
+		lstPitchUpsCurrent[clipID] = pitch;
+		return pitch;
 	}
 
 	private IEnumerator ChangePitchBack(float oldPitch)
@@ -225,12 +223,12 @@ public class RandomAudioGeneratorV2 : MonoBehaviour
 	{
 		// Delays are drawn between 0.05 s and rate. A rate at or below 0.05 is raised to 0.06 so
 		// the range is not empty.
-		float num = 0.05f;
-		if (rate <= num)
+		float lowBoundRate = 0.05f;
+		if (rate <= lowBoundRate)
 		{
-			rate = num + 0.01f;
+			rate = lowBoundRate + 0.01f;
 		}
-		float randomRate = Random.Range(num, rate);
+		float randomRate = Random.Range(lowBoundRate, rate);
 		StartCoroutine(WaitBetweenMultiSoundPlay(rate, randomRate, timesToPlay));
 	}
 

@@ -17,17 +17,15 @@ public class RandomSpawner : MonoBehaviour
 
 	public void DoSpawn()
 	{
-		SpawnableItem[] array = spawnableItems;
-		foreach (SpawnableItem spawnableItem in array)
+		foreach (SpawnableItem spawnableItem in spawnableItems)
 		{
-			for (int j = 0; j < spawnableItem.amountToSpawn; j++)
+			for (int i = 0; i < spawnableItem.amountToSpawn; i++)
 			{
 				// An exhausted pool yields null, and that item is skipped, not retried.
 				GameObject element = GM.GetPoolingHandler().GetPooledList(spawnableItem.goToSpawn).GetElement();
-				if ((bool)element)
+				if (element)
 				{
-					Vector3 spawnPosition = GetSpawnPosition();
-					element.transform.position = spawnPosition;
+					element.transform.position = GetSpawnPosition();
 				}
 			}
 		}
@@ -39,13 +37,13 @@ public class RandomSpawner : MonoBehaviour
 	/// </summary>
 	public Vector3 GetSpawnPosition()
 	{
-		BoxCollider component = GetComponent<BoxCollider>();
+		BoxCollider box = GetComponent<BoxCollider>();
 		// Corners are transformed separately, so under rotation x may exceed x2. Random.Range
 		// accepts the bounds in either order.
-		float x = base.transform.TransformPoint(component.center - component.size * 0.5f).x;
-		float x2 = base.transform.TransformPoint(component.center + component.size * 0.5f).x;
-		float z = base.transform.TransformPoint(component.center - component.size * 0.5f).z;
-		float z2 = base.transform.TransformPoint(component.center + component.size * 0.5f).z;
+		float x = base.transform.TransformPoint(box.center - box.size * 0.5f).x;
+		float x2 = base.transform.TransformPoint(box.center + box.size * 0.5f).x;
+		float z = base.transform.TransformPoint(box.center - box.size * 0.5f).z;
+		float z2 = base.transform.TransformPoint(box.center + box.size * 0.5f).z;
 		// Height is always world y = 1, whatever the box's own height.
 		return new Vector3(Random.Range(x, x2), 1f, Random.Range(z, z2));
 	}

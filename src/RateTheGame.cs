@@ -8,7 +8,7 @@ public class RateTheGame : MonoBehaviour
 	{
 		// Only the player triggers this, and only until the rated flag is stored. Disabling the
 		// collider also stops repeats in this session.
-		if (!(other.gameObject.tag == "Player") || Utils.HasRatedGame())
+		if (other.gameObject.tag != "Player" || Utils.HasRatedGame())
 		{
 			return;
 		}

@@ -47,15 +47,13 @@ public class SetCheckPoint : MonoBehaviour
 		{
 			Object.Instantiate(effectToPlay, base.transform.position, Quaternion.identity);
 		}
-		GameObject[] array = objsToEnable;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject obj in objsToEnable)
 		{
-			gameObject.SetActive(true);
+			obj.SetActive(true);
 		}
-		GameObject[] array2 = objsToDisable;
-		foreach (GameObject gameObject2 in array2)
+		foreach (GameObject obj in objsToDisable)
 		{
-			gameObject2.SetActive(false);
+			obj.SetActive(false);
 		}
 		Utils.SetPlayerCheckPoint(checkPoint);
 		SoundManager.PlaySFX(SoundManager.LoadFromGroup(soundToPlay.ToString()));
