@@ -6,7 +6,7 @@ using static UnityEngine.Engine;
 using static Utils;
 using Object = UnityEngine.Object;
 
-// Jobs 15, 16, 17, 20, 22.
+// Music, sound triggers, scene triggers, boulders, the camera and the fps counter.
 public class AudioTriggersCameraTests : SceneTest
 {
 	public class Lurk : BaseLurkSystem { public int n; public override void DoWork() => n++; }
@@ -29,7 +29,7 @@ public class AudioTriggersCameraTests : SceneTest
 		return Make<InGameMenu>("Ngui", m => m.pnlGameOver = Off("pnlGameOver"));
 	}
 
-	// Job 15: PlayRandomMusic (no cut-in, loop), MusicSelector, the music check (resting during a pause).
+	// PlayRandomMusic (no cut-in, loop), MusicSelector, the music check (resting during a pause).
 	[Fact]
 	public void MusicThroughSceneObjects()
 	{
@@ -88,7 +88,7 @@ public class AudioTriggersCameraTests : SceneTest
 		Equal(13, MultiPlays(g.audio, g.PlayAudioMulti));
 	}
 
-	// Own-chance play keeps the player alive (mended); volume, pitch-ups, reset, pause; a second multi-play run plays as many (mended).
+	// Own-chance play keeps the player alive; volume, pitch-ups, reset, pause; a second multi-play run plays as many.
 	[Fact]
 	public void RandomAudioGeneratorV2NeverEndsTheGame()
 	{
@@ -145,7 +145,7 @@ public class AudioTriggersCameraTests : SceneTest
 		Run(1.1f); True(always.GetAudioSource().isPlaying);
 	}
 
-	// Cross-in fades up over crossInTime (mended: a fixed 1 s); at all times it keeps one source, not a new one each second.
+	// Cross-in fades up over crossInTime (not a fixed 1 s); at all times it keeps one source, not a new one each second.
 	[Fact]
 	public void PlaySpecificSfxCrossesInOverCrossInTime()
 	{
@@ -196,7 +196,7 @@ public class AudioTriggersCameraTests : SceneTest
 		InRange(s.pitch, .6f, 1.2f);
 	}
 
-	// Job 16: switch, teleport, angle cam, grave, zoom and fade triggers.
+	// Switch, teleport, angle cam, grave, zoom and fade triggers.
 	[Fact]
 	public void PlayerWalksThroughLevelTriggers()
 	{
@@ -300,7 +300,7 @@ public class AudioTriggersCameraTests : SceneTest
 		Equal("false", PlayerPrefs.GetString("tutPinch"));
 	}
 
-	// Job 17: a boulder hit runs GM.GameOver; the panel after its delay.
+	// A boulder hit runs GM.GameOver; the panel after its delay.
 	[Fact]
 	public void BoulderHitEndsTheGame()
 	{
@@ -418,7 +418,7 @@ public class AudioTriggersCameraTests : SceneTest
 		Equal(V(2, 10, 0), ghost.transform.position);
 	}
 
-	// Job 20: wheel and pinch zoom within the limits; walls pull the camera in.
+	// Wheel and pinch zoom within the limits; walls pull the camera in.
 	[Fact]
 	public void CameraZoomsWithinLimits()
 	{
@@ -512,7 +512,7 @@ public class AudioTriggersCameraTests : SceneTest
 		Same(ramp, fx.M.GetTexture("_RampTex"));
 	}
 
-	// Job 22: capped current fps in the editor only, the stats after 200 frames.
+	// Capped current fps in the editor only, the stats after 200 frames.
 	[Fact]
 	public void FpsCounterOnlyInTheEditor()
 	{

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Utils;
 
-/// <summary>Jobs 4 (game over, continue), 6 (main menu), 11 (checkpoints), 19 (speed potion), 21 (movement).</summary>
+/// <summary>Game over and continue, the main menu, checkpoints, the speed potion, movement.</summary>
 public class PlayerFlowTests : SceneTest
 {
 	InGameMenu ui;

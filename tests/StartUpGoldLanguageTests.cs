@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2, 3, 5 and 7: start-up and settings, gold, purchases, new game and scene changes, the language picker.</summary>
+/// <summary>Start-up and settings, gold, purchases, new game and scene changes, the language picker.</summary>
 public class StartUpGoldLanguageTests : SceneTest
 {
 	static Color Grey(float v) => new Color(v, v, v, 1f);
@@ -13,7 +13,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		s.lblCurrentLanguage = Make<UILabel>("lblLanguage");
 	});
 
-	/// <summary>Job 1: the GM made through Singleton applies the saved settings and gold; GMInit pushes its values and the build label.</summary>
+	/// <summary>The GM made through Singleton applies the saved settings and gold; GMInit pushes its values and the build label.</summary>
 	[Fact]
 	public void StartUp_GmAppliesSavedSettingsAndGmInitShowsBuild()
 	{
@@ -43,7 +43,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal("Build " + 1.5f, build.text);
 	}
 
-	/// <summary>Job 1: brightness is saved raw and applied clamped up to 0.2 or as is, with or without a sun light; the sun is found once it exists.</summary>
+	/// <summary>Brightness is saved raw and applied clamped up to 0.2 or as is, with or without a sun light; the sun is found once it exists.</summary>
 	[Fact]
 	public void Brightness_SavedRawAppliedClampedToAmbientAndSun()
 	{
@@ -59,7 +59,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal(Grey(0.6f), sun.color);
 	}
 
-	/// <summary>Job 1: volumes are saved and reach SoundManager (the playing music too); the control type is saved and read back from the prefs.</summary>
+	/// <summary>Volumes are saved and reach SoundManager (the playing music too); the control type is saved and read back from the prefs.</summary>
 	[Fact]
 	public void VolumesReachSoundManagerAndControlTypeIsSaved()
 	{
@@ -80,7 +80,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal(Utils.SYSTEMCONTROLTYPE.KEYBOARDANDMOUSE, GM.GetSystemControlType());
 	}
 
-	/// <summary>Job 2: AddMoney saved and unsaved (kept across a prefs init), SetMoney saving its amount, and the gold label following each.</summary>
+	/// <summary>AddMoney saved and unsaved (kept across a prefs init), SetMoney saving its amount, and the gold label following each.</summary>
 	[Fact]
 	public void Gold_AddSavedOrNotAndSetUpdateMoneyAndLabel()
 	{
@@ -109,7 +109,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal(40, Utils.GetCurrencyCount(Utils.CURRENCYTYPE.COINS));
 	}
 
-	/// <summary>Job 2 (mended slip): setting the coin multiplier replaces it; it used to multiply (1.1 * 2 * 2 = 4.4).</summary>
+	/// <summary>Setting the coin multiplier replaces it, not multiplies it (1.1 * 2 * 2 would be 4.4).</summary>
 	[Fact]
 	public void CoinPickupMultiplier_SetReplacesTheValue()
 	{
@@ -119,7 +119,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal(2f, GM.GetCoinPickupMultiplier());
 	}
 
-	/// <summary>Job 3: each gold pack adds and saves its gold (also with no HUD) and shows its localized thanks on "lblMessageToUser", hidden after 10 s.</summary>
+	/// <summary>Each gold pack adds and saves its gold (also with no HUD) and shows its localized thanks on "lblMessageToUser", hidden after 10 s.</summary>
 	[Fact]
 	public void BuyGold_AddsSavedGoldAndShowsLocalizedThanks()
 	{
@@ -154,7 +154,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.False(msg.enabled);
 	}
 
-	/// <summary>Job 3: a store build is a demo until the unlock, which is saved and hides the menu's button; the next start reads it.</summary>
+	/// <summary>A store build is a demo until the unlock, which is saved and hides the menu's button; the next start reads it.</summary>
 	[Fact]
 	public void UnlockFullVersion_SavedHidesButtonAndStoreStartReadsIt()
 	{
@@ -179,7 +179,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.False(GM.IsDemo());
 	}
 
-	/// <summary>Job 5: a new game tops lives up to 3 (keeps more), revives, unpauses, resets the checkpoint and loads its level; GM survives.</summary>
+	/// <summary>A new game tops lives up to 3 (keeps more), revives, unpauses, resets the checkpoint and loads its level; GM survives.</summary>
 	[Fact]
 	public void StartNewGame_RefillsLivesUnpausesResetsCheckPointAndLoadsLevel()
 	{
@@ -207,7 +207,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	/// <summary>Job 5: UiLocalizeScene and the advert's Close go to the main menu, LoadFirstScene to Keys of Nine; Download opens each platform's store page and quits.</summary>
+	/// <summary>UiLocalizeScene and the advert's Close go to the main menu, LoadFirstScene to Keys of Nine; Download opens each platform's store page and quits.</summary>
 	[Fact]
 	public void SceneChanges_MainMenuFirstSceneAndAdvert()
 	{
@@ -245,7 +245,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 
-	/// <summary>Job 7 (mended slip): with nothing saved, Start takes a Czech device's language: Czech's flag, name and saved code.</summary>
+	/// <summary>With nothing saved, Start takes a Czech device's language: Czech's flag, name and saved code.</summary>
 	[Fact]
 	public void LanguagePicker_StartsWithCzechDeviceLanguage()
 	{
@@ -258,7 +258,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal("KE_cs", Utils.GetSystemLang());
 	}
 
-	/// <summary>Job 7: Start prefers the saved language over the device's, and falls back to English for an unknown device or one with no language of its own (Faroese).</summary>
+	/// <summary>Start prefers the saved language over the device's, and falls back to English for an unknown device or one with no language of its own (Faroese).</summary>
 	[Fact]
 	public void LanguagePicker_StartPrefersSavedThenDeviceThenEnglish()
 	{
@@ -280,7 +280,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal("KE_de", Utils.GetSystemLang());
 	}
 
-	/// <summary>Job 7: scrolling right walks every language in order to 48 and wraps to 0, left wraps 0 to 48; id 8 is Czech.</summary>
+	/// <summary>Scrolling right walks every language in order to 48 and wraps to 0, left wraps 0 to 48; id 8 is Czech.</summary>
 	[Fact]
 	public void LanguagePicker_ScrollWalksAllLanguagesAndWraps()
 	{
@@ -304,7 +304,7 @@ public class StartUpGoldLanguageTests : SceneTest
 		Assert.Equal("KE_ca", Utils.GetSystemLang());
 	}
 
-	/// <summary>Job 7: every SetLang_xx button shows its flag and that language's name and saves its own code.</summary>
+	/// <summary>Every SetLang_xx button shows its flag and that language's name and saves its own code.</summary>
 	[Fact]
 	public void LanguagePicker_EachButtonShowsAndSavesItsLanguage()
 	{

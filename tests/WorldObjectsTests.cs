@@ -41,7 +41,7 @@ public class WorldObjectsTests : SceneTest
 
 	static GameObject[] Clones(string prefab) => Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().Where(g => g.name == prefab + "(Clone)").ToArray();
 
-	// Slip mended: the label hides displayTime after showing, not 10 s later; a new message cancels the old timer.
+	// The label hides displayTime after showing, not 10 s later; a new message cancels the old timer.
 	[Fact]
 	public void DisplayMessage_StylesTheLabelAndHidesItAfterDisplayTime()
 	{
@@ -213,7 +213,7 @@ public class WorldObjectsTests : SceneTest
 		Assert.Empty(km.keys);
 	}
 
-	// Slip mended: the update routine fails, then succeeds once; nothing repeats until re-enabled.
+	// The update routine fails, then succeeds once; nothing repeats until re-enabled.
 	[Fact]
 	public void Puzzle_UpdateRoutineSucceedsOnce()
 	{
