@@ -149,7 +149,7 @@ public class PlayerMovement : MonoBehaviour
 				{
 					string previousDirection = this.moveDirection.ToString();
 					this.moveDirection = targetDirection.normalized;
-					Debug.Log(string.Concat("MoveDir1: ", previousDirection, ", MoveDir2: ", this.moveDirection.ToString()));
+					Debug.Log("MoveDir1: " + previousDirection + ", MoveDir2: " + this.moveDirection.ToString());
 				}
 				else
 				{

@@ -68,12 +68,12 @@ public class PoolingHandler : MonoBehaviour
 		if (this.curObject == (int)PoolingHandler.GONAME.COIN)
 		{
 			this.poolCoins = new PoolingSystem<GameObject>(this.goCoin, this.spawnCountCoin);
-			loadingText = string.Concat(loadingText, "Coins");
+			loadingText = loadingText + "Coins";
 		}
 		else if (this.curObject == (int)PoolingHandler.GONAME.EXTRALIFE)
 		{
 			this.poolExtraLife = new PoolingSystem<GameObject>(this.goExtraLife, this.spawnCountExtraLife);
-			loadingText = string.Concat(loadingText, "Extra Lives");
+			loadingText = loadingText + "Extra Lives";
 		}
 		this.lblLoadingText.text = loadingText;
 		// One extra frame after the last pool hides the UI and sets isLoaded; two entries take

@@ -69,11 +69,11 @@ public class QuestCompletion : MonoBehaviour
 				}
 				if (this.objToActivateOnCompletion[i].disableTrigger)
 				{
-					Collider[] components = this.objToActivateOnCompletion[i].go.gameObject.GetComponents<Collider>();
-					for (int j = 0; j < components.Length; j++)
+					Collider[] colliders = this.objToActivateOnCompletion[i].go.gameObject.GetComponents<Collider>();
+					for (int j = 0; j < colliders.Length; j++)
 					{
 						// Removes every collider on that object, not only triggers.
-						UnityEngine.Object.Destroy(components[j]);
+						UnityEngine.Object.Destroy(colliders[j]);
 					}
 				}
 			}
@@ -82,7 +82,7 @@ public class QuestCompletion : MonoBehaviour
 
 	private void DoTheWork()
 	{
-		string unlockMessage = string.Empty;
+		string completionMessage = string.Empty;
 		string missingKeysMessage = string.Empty;
 		int satisfiedKeys = 0;
 		for (int i = 0; i < this.keys.Length; i++)
@@ -120,7 +120,7 @@ public class QuestCompletion : MonoBehaviour
 					SoundManager.PlaySFX(SoundManager.LoadFromGroup(Utils.AUDIO_GROUPS.DoorMagicOpenSounds.ToString()));
 				}
 			}
-			unlockMessage = unlockMessage + "\r\n" + Localization.Get(this.unlockMessageLocale, base.gameObject.name);
+			completionMessage = completionMessage + "\r\n" + Localization.Get(this.unlockMessageLocale, base.gameObject.name);
 			this.CheckForObjectActivations();
 			if (this.disableQuestCompleteTrigger && base.gameObject.collider)
 			{
@@ -132,7 +132,7 @@ public class QuestCompletion : MonoBehaviour
 				// shown.
 				UnityEngine.Object.Destroy(base.gameObject);
 			}
-			GM.GetDisplayMessageToUser().DisplayMessage(unlockMessage, Utils.MESSAGESTYLE.QUESTCOMPLETE, this.displayMessageTime);
+			GM.GetDisplayMessageToUser().DisplayMessage(completionMessage, Utils.MESSAGESTYLE.QUESTCOMPLETE, this.displayMessageTime);
 		}
 		else
 		{

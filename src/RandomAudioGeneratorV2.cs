@@ -241,7 +241,7 @@ public class RandomAudioGeneratorV2 : MonoBehaviour
 			timesPlayed++;
 			timesToPlay--;
 			PlaySoundWithoutChance(false);
-			PlayAudioMultiResume(rate, timesToPlay--);
+			PlayAudioMultiResume(rate, timesToPlay);
 		}
 	}
 

@@ -38,13 +38,13 @@ public class RandomSpawner : MonoBehaviour
 	public Vector3 GetSpawnPosition()
 	{
 		BoxCollider box = GetComponent<BoxCollider>();
-		// Corners are transformed separately, so under rotation x may exceed x2. Random.Range
-		// accepts the bounds in either order.
-		float x = base.transform.TransformPoint(box.center - box.size * 0.5f).x;
-		float x2 = base.transform.TransformPoint(box.center + box.size * 0.5f).x;
-		float z = base.transform.TransformPoint(box.center - box.size * 0.5f).z;
-		float z2 = base.transform.TransformPoint(box.center + box.size * 0.5f).z;
+		// Corners are transformed separately, so under rotation minCornerX may exceed maxCornerX.
+		// Random.Range accepts the bounds in either order.
+		float minCornerX = base.transform.TransformPoint(box.center - box.size * 0.5f).x;
+		float maxCornerX = base.transform.TransformPoint(box.center + box.size * 0.5f).x;
+		float minCornerZ = base.transform.TransformPoint(box.center - box.size * 0.5f).z;
+		float maxCornerZ = base.transform.TransformPoint(box.center + box.size * 0.5f).z;
 		// Height is always world y = 1, whatever the box's own height.
-		return new Vector3(Random.Range(x, x2), 1f, Random.Range(z, z2));
+		return new Vector3(Random.Range(minCornerX, maxCornerX), 1f, Random.Range(minCornerZ, maxCornerZ));
 	}
 }
